@@ -1,0 +1,64 @@
+using System.Collections;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ImageDownloader : MonoBehaviour
+{
+    public string currentURL;
+
+    public void DownloadImage(string url)
+    {
+        StartCoroutine(Download(url));
+    }
+
+    private IEnumerator Download(string url)
+    {
+        // Each URL maps to one cache file in persistent data, named from the URL's hash code.
+        string filename = url.GetHashCode().ToString() + ".png";
+        currentURL = url;
+        Image img = GetComponent<Image>();
+
+        // A cached copy is loaded from disk instead of being downloaded again.
+        if (File.Exists(GetPath() + filename))
+        {
+            WWW www2 = new WWW("file://" + GetPath() + filename);
+            yield return www2;
+            // The sprite covers the whole texture, with its pivot at the centre.
+            Sprite sprite2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0.5f, 0.5f));
+            img.sprite = sprite2;
+        }
+        else
+        {
+            WWW www = new WWW(url);
+            yield return www;
+            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+            img.sprite = sprite;
+            // Only freshly downloaded textures are written back, re-encoded as PNG.
+            SaveTextureToFile(www.texture, filename);
+        }
+
+        // The image is revealed only after its sprite is set, through the animator when one is
+        // present.
+        if (GetComponent<UITransitionImageColorAnimator>() != null)
+            GetComponent<UITransitionImageColorAnimator>().AnimateAppear(0f);
+        else
+            img.color = new Color(255, 255, 255, 255);
+
+    }
+
+    private string GetPath()
+    {
+        return Application.persistentDataPath + "/";
+    }
+
+    private void SaveTextureToFile(Texture2D texture, string fileName)
+    {
+        byte[] bytes = texture.EncodeToPNG();
+
+        FileStream file = new FileStream(GetPath() + fileName, FileMode.Create);
+        BinaryWriter binary = new BinaryWriter(file);
+        binary.Write(bytes);
+        file.Close();
+    }
+}
