@@ -1,7 +1,6 @@
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 
 public class ChallengeCell : MonoBehaviour {
 	public LocalizedText statusText;

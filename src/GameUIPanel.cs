@@ -2,11 +2,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using SimpleJSON;
-using Dot;
-using Dot.UI;
-using Dot.Utility;
-using Dot.Display;
-using Uniblocks;
 
 // GameUIManager is a singleton that handles pausing, settings, and before game UI events.
 public class GameUIPanel : TransitionPanel

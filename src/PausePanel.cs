@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Dot.RuntimeUtility;
-using Dot.UI;
 using SimpleJSON;
-using Uniblocks;
 
 public class PausePanel : LeftRightTransitionPanel
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Dot.Display;
-using Dot.UI;
-using Uniblocks;
+using Utility;
 
 
 public class PausePurchasePanel : TransitionPanel

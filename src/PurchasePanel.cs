@@ -39,6 +39,8 @@ public class PurchasePanel : OverlaidDialogPanel, ILockablePanel
 
     public void Start()
     {
+        base.Start();
+
         if (discountText != null)
         {
             discountText.localizedText = string.Empty;

@@ -9,7 +9,7 @@ namespace Utility {
 			return str.Replace("_NL_", "\n");
 		}
 		
-		public static string IntStringWithCommas(int integer) {
+		public static string IntStringWithCommas(this int integer) {
 			char[] digits = integer.ToString().ToCharArray();
 			StringBuilder builder = new StringBuilder();
 			for(int i = 0; i < digits.Length; ++i) {

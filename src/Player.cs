@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using UnityEngine;
+
+/// <summary>
+/// The player's saved state: dots, powerups, scores, owned products, trophies and profile. Every
+/// change raises PlayerDataChanged (ApplicationManager saves on it).
+/// </summary>
+public class Player
+{
+	public delegate void PlayerDataChangedHandler(Player player);
+
+	public event PlayerDataChangedHandler PlayerDataChanged;
+
+	private const string SaveKey = "player";
+	private const int StartingPowerups = 3;
+
+	public string nickname = string.Empty;
+	public string guid = string.Empty;
+	public string avatarURL = string.Empty;
+	public bool finishedTutorial;
+	// Indexed by GameMode.
+	public bool[] playedGameModes = new bool[4];
+	public int endlessMoves;
+	public int endlessSquaresMade;
+
+	private int dotBalance;
+	private int endlessScore;
+	private Dictionary<PowerupType, int> powerups = new Dictionary<PowerupType, int>();
+	// Indexed 0 timed, 1 moves, 2 endless, as the older install stored them.
+	private int[] highScores = new int[3];
+	private HashSet<PurchaseType> ownedProducts = new HashSet<PurchaseType>();
+	// Kept by name, so names from an older install that this game has no trophy for are kept too.
+	private List<string> trophyNames = new List<string>();
+
+	public Player()
+	{
+		powerups[PowerupType.TimeStop] = StartingPowerups;
+		powerups[PowerupType.Shrinker] = StartingPowerups;
+		powerups[PowerupType.Expander] = StartingPowerups;
+	}
+
+	/// <summary>
+	/// A player moved over from an older install. modeHighScores: timed, moves, endless; the
+	/// endless one is also the endless score.
+	/// </summary>
+	public Player(int dotBalance, int[] modeHighScores, string[] trophyNames, bool endlessModePurchased, bool hasDotDoubler) : this()
+	{
+		this.dotBalance = dotBalance;
+		Array.Copy(modeHighScores, highScores, highScores.Length);
+		endlessScore = modeHighScores[2];
+		foreach (string name in trophyNames)
+		{
+			if (!this.trophyNames.Contains(name))
+			{
+				this.trophyNames.Add(name);
+			}
+		}
+		if (endlessModePurchased)
+		{
+			ownedProducts.Add(PurchaseType.EndlessMode);
+		}
+		if (hasDotDoubler)
+		{
+			ownedProducts.Add(PurchaseType.DotDoubler);
+		}
+	}
+
+	public int DotBalance
+	{
+		get
+		{
+			return dotBalance;
+		}
+	}
+
+	public int EndlessScore
+	{
+		get
+		{
+			return endlessScore;
+		}
+		set
+		{
+			endlessScore = value;
+			RaiseChanged();
+		}
+	}
+
+	/// <summary>
+	/// The earned trophies of the game's trophy list.
+	/// </summary>
+	public HashSet<Trophy> TrophySet
+	{
+		get
+		{
+			return new HashSet<Trophy>(TrophiesManager.trophyList.Where(trophy => trophyNames.Contains(trophy.name)));
+		}
+	}
+
+	public string Avatar()
+	{
+		return avatarURL ?? string.Empty;
+	}
+
+	/// <summary>
+	/// The player's guid; one is made (and kept) the first time it is asked for.
+	/// </summary>
+	public string GetUniqueIdentifier()
+	{
+		if (string.IsNullOrEmpty(guid))
+		{
+			guid = Guid.NewGuid().ToString();
+			RaiseChanged();
+		}
+
+		return guid;
+	}
+
+	public void AdjustDotBalanceBy(int amount)
+	{
+		dotBalance += amount;
+		RaiseChanged();
+	}
+
+	public int PowerupsLeft(PowerupType type)
+	{
+		int count;
+		powerups.TryGetValue(type, out count);
+		return count;
+	}
+
+	public void AddPowerups(PowerupType type, int count)
+	{
+		powerups[type] = PowerupsLeft(type) + count;
+		RaiseChanged();
+	}
+
+	public void UsePowerupOnce(PowerupType type)
+	{
+		powerups[type] = PowerupsLeft(type) - 1;
+		RaiseChanged();
+	}
+
+	public void PurchasePowerupsWithDots(PowerupType type, int count, int cost)
+	{
+		dotBalance -= cost;
+		powerups[type] = PowerupsLeft(type) + count;
+		RaiseChanged();
+	}
+
+	public int HighscoreForGameMode(GameMode mode)
+	{
+		int index = HighScoreIndex(mode);
+		return index < 0 ? 0 : highScores[index];
+	}
+
+	/// <summary>
+	/// Keeps the highest score of each mode.
+	/// </summary>
+	public void RecordScore(GameMode mode, int score)
+	{
+		int index = HighScoreIndex(mode);
+		if (index >= 0 && score > highScores[index])
+		{
+			highScores[index] = score;
+		}
+		RaiseChanged();
+	}
+
+	public void RecordEndlessProgress(int score, int moves, int squares)
+	{
+		endlessScore += score;
+		endlessMoves += moves;
+		endlessSquaresMade += squares;
+		RaiseChanged();
+	}
+
+	public bool OwnsProduct(PurchaseType type)
+	{
+		// A theme that needs no purchase is always had.
+		return type == PurchaseType.None || ownedProducts.Contains(type);
+	}
+
+	/// <summary>
+	/// Records a non-consumable as owned and spends its price in dots (0 when bought in the store
+	/// or restored).
+	/// </summary>
+	public void ApplyNonconsumablePurchase(PurchaseType type, int dotCost)
+	{
+		ownedProducts.Add(type);
+		dotBalance -= dotCost;
+		RaiseChanged();
+	}
+
+	public void EarnTrophy(Trophy trophy)
+	{
+		if (!trophyNames.Contains(trophy.name))
+		{
+			trophyNames.Add(trophy.name);
+		}
+		RaiseChanged();
+	}
+
+	/// <summary>
+	/// The saved player, or null when none is saved.
+	/// </summary>
+	public static Player Load()
+	{
+		if (!PlayerPrefs.HasKey(SaveKey))
+		{
+			return null;
+		}
+
+		SaveData data = JsonSerializer.Deserialize<SaveData>(PlayerPrefs.GetString(SaveKey));
+		Player player = new Player();
+		player.dotBalance = data.Dots;
+		foreach (KeyValuePair<string, int> entry in data.Powerups)
+		{
+			player.powerups[Enum.Parse<PowerupType>(entry.Key)] = entry.Value;
+		}
+		player.highScores = data.HighScores;
+		player.endlessScore = data.EndlessScore;
+		player.endlessMoves = data.EndlessMoves;
+		player.endlessSquaresMade = data.EndlessSquaresMade;
+		foreach (string product in data.OwnedProducts)
+		{
+			player.ownedProducts.Add(Enum.Parse<PurchaseType>(product));
+		}
+		player.trophyNames = data.Trophies.ToList();
+		player.nickname = data.Nickname;
+		player.guid = data.Guid;
+		player.avatarURL = data.AvatarURL;
+		player.finishedTutorial = data.FinishedTutorial;
+		player.playedGameModes = data.PlayedGameModes;
+		return player;
+	}
+
+	public void Save()
+	{
+		SaveData data = new SaveData(
+			dotBalance,
+			powerups.ToDictionary(entry => entry.Key.ToString(), entry => entry.Value),
+			highScores,
+			endlessScore,
+			endlessMoves,
+			endlessSquaresMade,
+			ownedProducts.Select(product => product.ToString()).ToArray(),
+			trophyNames.ToArray(),
+			nickname,
+			guid,
+			avatarURL,
+			finishedTutorial,
+			playedGameModes);
+		PlayerPrefs.SetString(SaveKey, JsonSerializer.Serialize(data));
+	}
+
+	public override string ToString()
+	{
+		return "dots=" + dotBalance
+			+ ", powerups=" + string.Join(" ", powerups.Select(entry => entry.Key + ":" + entry.Value))
+			+ ", highScores(timed/moves/endless)=" + string.Join("/", highScores)
+			+ ", endlessScore=" + endlessScore
+			+ ", endlessMoves=" + endlessMoves
+			+ ", endlessSquaresMade=" + endlessSquaresMade
+			+ ", owned=[" + string.Join(", ", ownedProducts) + "]"
+			+ ", trophies=[" + string.Join(", ", trophyNames) + "]"
+			+ ", nickname=" + nickname
+			+ ", guid=" + guid
+			+ ", avatarURL=" + avatarURL
+			+ ", finishedTutorial=" + finishedTutorial
+			+ ", playedGameModes=" + string.Join("/", playedGameModes);
+	}
+
+	private static int HighScoreIndex(GameMode mode)
+	{
+		switch (mode)
+		{
+			case GameMode.Timed:
+				return 0;
+			case GameMode.Moves:
+				return 1;
+			case GameMode.Endless:
+				return 2;
+			default:
+				return -1;
+		}
+	}
+
+	private void RaiseChanged()
+	{
+		if (PlayerDataChanged != null)
+		{
+			PlayerDataChanged(this);
+		}
+	}
+
+	// The game's own save format.
+	private sealed record SaveData(
+		int Dots,
+		Dictionary<string, int> Powerups,
+		int[] HighScores,
+		int EndlessScore,
+		int EndlessMoves,
+		int EndlessSquaresMade,
+		string[] OwnedProducts,
+		string[] Trophies,
+		string Nickname,
+		string Guid,
+		string AvatarURL,
+		bool FinishedTutorial,
+		bool[] PlayedGameModes);
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// A round's state, saved when the player leaves the game for settings or themes and read by the
+/// post-game screen.
+/// </summary>
+public class RoundData
+{
+	public GameMode gameMode;
+	public int score;
+	public int resourceLeft;
+}

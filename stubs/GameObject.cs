@@ -1,0 +1,162 @@
+// Stand-in for the Unity engine's GameObject (UnityEngine), written for this project's calls.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        private bool m_ActiveSelf = true;
+        private string m_Tag = "Untagged";
+        private Transform m_Transform;
+        // The transform is always the first component.
+        internal List<Component> components = new List<Component>();
+        internal bool dontDestroyOnLoad;
+        internal bool prefab;
+
+        public GameObject(string name) : this(name, true) { }
+
+        internal GameObject(string name, bool inScene)
+        {
+            this.name = name;
+            if (!inScene) return;
+            Attach(new Transform());
+            Engine.roots.Add(this);
+        }
+
+        public Transform transform { get { return m_Transform; } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+
+        public string tag
+        {
+            get { return m_Tag; }
+            set { m_Tag = value; }
+        }
+
+        public bool activeSelf { get { return m_ActiveSelf; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!m_ActiveSelf) return false;
+                Transform parent = m_Transform.parentT;
+                return (object)parent != null ? parent.gameObject.activeInHierarchy : !prefab;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (value == m_ActiveSelf) return;
+            bool was = activeInHierarchy;
+            m_ActiveSelf = value;
+            Engine.ActiveChanged(this, was);
+        }
+
+        // Sets the flag without any life cycle (for prefabs, which are outside the scene).
+        internal void SetActiveSilently(bool value) { m_ActiveSelf = value; }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        // Adds what the type requires first; a RectTransform replaces the plain Transform.
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                Type need = req.m_Type0;
+                if (typeof(Component).IsAssignableFrom(need) && !need.IsAbstract && GetComponent(need) == null)
+                    AddComponent(need);
+            }
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (type == typeof(RectTransform) && !(m_Transform is RectTransform))
+                {
+                    RectTransform rect = new RectTransform();
+                    rect.gameObject = this;
+                    m_Transform.ReplaceWith(rect);
+                    components[0] = rect;
+                    m_Transform = rect;
+                }
+                return m_Transform;
+            }
+            Component c = (Component)Activator.CreateInstance(type, true);
+            Attach(c);
+            if (activeInHierarchy) Engine.Wake(c);
+            return c;
+        }
+
+        internal void Attach(Component c)
+        {
+            c.gameObject = this;
+            components.Add(c);
+            if (c is Transform) m_Transform = (Transform)c;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (Component c in components)
+                if (c is T && c.Alive) return (T)(object)c;
+            return default(T);
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+                if (type.IsInstanceOfType(c) && c.Alive) return c;
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T && c.Alive) found.Add((T)(object)c);
+            return found.ToArray();
+        }
+
+        // Active objects only, this one first, then depth-first.
+        public T[] GetComponentsInChildren<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Engine.Tree(this))
+                if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
+            return found.ToArray();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            T[] found = GetComponentsInChildren<T>();
+            return found.Length > 0 ? found[0] : default(T);
+        }
+
+        // Calls the method of that name on every component that has one, whatever its access level;
+        // an inactive object gets no messages.
+        public void SendMessage(string methodName, object value = null)
+        {
+            if (!activeInHierarchy) return;
+            foreach (Component c in components.ToArray())
+            {
+                if (!c.Alive) continue;
+                MethodInfo m = Engine.FindMethod(c.GetType(), methodName, -1);
+                if (m != null) Engine.Call(c, m, m.GetParameters().Length == 1 ? new object[] { value } : null);
+            }
+        }
+
+        // The first active scene object of that name.
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in Engine.SceneObjects())
+                if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject go in Engine.SceneObjects())
+                if (go.m_Tag == tag && go.activeInHierarchy) found.Add(go);
+            return found.ToArray();
+        }
+    }
+}

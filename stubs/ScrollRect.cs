@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's ScrollRect (UnityEngine.UI), written for this project's calls.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    // Keeps its content; there is no scrolling without drawing.
+    public class ScrollRect : UIBehaviour
+    {
+        public RectTransform content { get; set; }
+    }
+}
