@@ -94,10 +94,25 @@ public class GameHost
             name = name.Substring(0, hash);
         else
             n = 1;
-        var found = EngineHost.SceneObjects().Where(go => go.activeInHierarchy && go.name == name).Skip(n - 1).FirstOrDefault();
+        var found = EngineHost.SceneObjects().Where(go => go.name == name && OnScreen(go)).Skip(n - 1).FirstOrDefault();
         if (found == null)
             EngineHost.Log("not on screen: " + name + (n > 1 ? "#" + n : ""));
         return found;
+    }
+
+    // Active, and on a canvas inside the screen (canvas positions count from the screen's centre);
+    // panels that slide away stay active offscreen.
+    private static bool OnScreen(GameObject go)
+    {
+        if (!go.activeInHierarchy)
+            return false;
+        Transform root = go.transform;
+        while (root.parent != null)
+            root = root.parent;
+        if (root.GetComponent<Canvas>() == null)
+            return true;
+        Vector3 p = go.transform.position - root.position;
+        return Mathf.Abs(p.x) < UnityEngine.Screen.width / 2f && Mathf.Abs(p.y) < UnityEngine.Screen.height / 2f;
     }
 
     private void Click(string name)
@@ -241,7 +256,7 @@ public class GameHost
 
     private void ShowScreen()
     {
-        var objects = EngineHost.SceneObjects().Where(go => go.activeInHierarchy).ToList();
+        var objects = EngineHost.SceneObjects().Where(OnScreen).ToList();
         foreach (var go in objects)
         {
             var text = go.GetComponent<Text>();

@@ -41,13 +41,14 @@ public static class MainMenuScene
         return panel;
     }
 
-    // A dialog with a text and its exit button.
+    // A dialog with a text (when given) and its exit button.
     public static OverlaidDialog Dialog(GameObject parent, string name, string text, string exitName, UnityAction exit, string exitLabel = "Close")
     {
         var go = Build.Child(parent, name);
         Build.Animator<UITransitionPositionAlternativeAnimator>(go, Vector2.zero, new Vector2(Screen.width, 0));
         var dialog = Build.Add<OverlaidDialog>(go);
-        Build.Label(go, name + " Text", text);
+        if (text != null)
+            Build.Label(go, name + " Text", text);
         dialog.exitButton = SoundButton(go, exitName, exit, exitLabel, false);
         return dialog;
     }
@@ -104,7 +105,7 @@ public static class MainMenuScene
         buy.visibleBeforePurchase = new GameObject[0];
         buy.visibleAfterPurchase = new GameObject[0];
         SoundButton(offer.gameObject, "Restore Endless Button", () => { purchase.Hide(); restoration.TryRestore(); }, "Restore Purchases");
-        var error = Dialog(p, "Endless Error Dialog", "", "Endless Error Close Button", purchase.Hide);
+        var error = Dialog(p, "Endless Error Dialog", null, "Endless Error Close Button", purchase.Hide);
         purchase.errorTitle = Build.Label(error.gameObject, "Endless Error Title", "");
         purchase.errorExplanationText = Build.Label(error.gameObject, "Endless Error Explanation", "");
         purchase.dialogs = new[] { loading, offer, error };

@@ -16,11 +16,6 @@ public class ApplicationManager : Singleton<ApplicationManager>
 	public RoundData LastRoundData { get; private set; }
 	public JSONClass CurrentChallengeObject { get; set; }
 
-	protected override void SingletonAwake()
-	{
-		DontDestroyOnLoad(gameObject);
-	}
-
 	private void Start()
 	{
 		Player savedPlayer = Player.Load();

@@ -14,7 +14,6 @@ public class AudioManager : Singleton<AudioManager>
 
 	protected override void SingletonAwake()
 	{
-		DontDestroyOnLoad(gameObject);
 		source = GetComponent<AudioSource>();
 	}
 

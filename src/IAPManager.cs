@@ -18,11 +18,6 @@ public class IAPManager : Singleton<IAPManager>
 	private static readonly PurchaseType[] products =
 		((PurchaseType[])Enum.GetValues(typeof(PurchaseType))).Where(type => type != PurchaseType.None).ToArray();
 
-	protected override void SingletonAwake()
-	{
-		DontDestroyOnLoad(gameObject);
-	}
-
 	/// <summary>
 	/// The dots a bundle credits; 0 for a non-consumable.
 	/// </summary>

@@ -14,8 +14,9 @@ public class ImageDownloader : MonoBehaviour
 
     private IEnumerator Download(string url)
     {
-        // Each URL maps to one cache file in persistent data, named from the URL's hash code.
-        string filename = url.GetHashCode().ToString() + ".png";
+        // Each URL maps to one cache file in persistent data, named from a hash of the URL that
+        // stays the same from run to run.
+        string filename = StableHash(url).ToString() + ".png";
         currentURL = url;
         Image img = GetComponent<Image>();
 
@@ -45,6 +46,15 @@ public class ImageDownloader : MonoBehaviour
         else
             img.color = new Color(255, 255, 255, 255);
 
+    }
+
+    // FNV-1a: string.GetHashCode changes from one process to the next on this runtime.
+    private static int StableHash(string text)
+    {
+        int hash = unchecked((int)2166136261);
+        foreach (char c in text)
+            hash = unchecked((hash ^ c) * 16777619);
+        return hash;
     }
 
     private string GetPath()

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// What each powerup is called, does and costs. The TimeStop adds moves in a moves round and
 /// stops the clock in a timed one.
@@ -41,11 +39,6 @@ public class PowerupManager : Singleton<PowerupManager>
 		dotType = DotType.Green,
 		costForFive = 200
 	};
-
-	protected override void SingletonAwake()
-	{
-		DontDestroyOnLoad(gameObject);
-	}
 
 	public PowerupInfo GetPowerupInfo(PowerupType type, GameMode mode)
 	{

@@ -52,7 +52,6 @@ public class SettingsManager : Singleton<SettingsManager>
 
 	protected override void SingletonAwake()
 	{
-		DontDestroyOnLoad(gameObject);
 		themes = ThemeData.CreateThemes();
 		LoadCustomTheme();
 	}

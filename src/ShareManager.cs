@@ -10,11 +10,6 @@ public class ShareManager : Singleton<ShareManager>
 {
 	private const string ScreenshotFileName = "share.png";
 
-	protected override void SingletonAwake()
-	{
-		DontDestroyOnLoad(gameObject);
-	}
-
 	public void ShareScreenWithText(string text, string confirmation, string what, UIModifierForSharing modifier)
 	{
 		modifier.BeforeScreenshot();

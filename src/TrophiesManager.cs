@@ -39,11 +39,6 @@ public class TrophiesManager : Singleton<TrophiesManager>
 		}
 	}
 
-	protected override void SingletonAwake()
-	{
-		DontDestroyOnLoad(gameObject);
-	}
-
 	public Trophy TrophyNamed(string name)
 	{
 		return trophyList.FirstOrDefault(trophy => trophy.name == name);

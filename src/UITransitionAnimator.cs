@@ -53,12 +53,13 @@ public abstract class UITransitionAnimator : MonoBehaviour
         }
 
         // When the object is already onscreen, only the completion runs and no animation plays.
-        if (!onscreen)
+        // The flag flips first, so a completion that animates this object again is not undone.
+        bool wasOnscreen = onscreen;
+        onscreen = true;
+        if (!wasOnscreen)
             AnimateAppearPrivate(delay, completion);
         else if (completion != null)
             completion();
-
-        onscreen = true;
     }
 
     public void AnimateDisappear(float delay = 0, Action completion = null)
@@ -69,12 +70,12 @@ public abstract class UITransitionAnimator : MonoBehaviour
                 completion();
         }
 
-        if (onscreen)
+        bool wasOnscreen = onscreen;
+        onscreen = false;
+        if (wasOnscreen)
             AnimateDisappearPrivate(delay, completion);
         else if (completion != null)
             completion();
-
-        onscreen = false;
     }
 
     public virtual void AppearImmediately()

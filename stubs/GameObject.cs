@@ -15,12 +15,10 @@ namespace UnityEngine
         internal bool dontDestroyOnLoad;
         internal bool prefab;
 
-        public GameObject(string name) : this(name, true) { }
-
-        internal GameObject(string name, bool inScene)
+        // A new scene root with a plain Transform.
+        public GameObject(string name)
         {
             this.name = name;
-            if (!inScene) return;
             Attach(new Transform());
             Engine.roots.Add(this);
         }

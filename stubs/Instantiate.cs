@@ -84,6 +84,10 @@ namespace UnityEngine
             object done;
             if (map.TryGetValue(value, out done)) return done;
             if (value is Object) return value;
+            // A listener on an object inside the tree calls the clone, as the engine's persistent calls do.
+            Delegate d = value as Delegate;
+            if (d != null && d.Target != null && map.TryGetValue(d.Target, out done))
+                return Delegate.CreateDelegate(d.GetType(), done, d.Method);
             Type type = value.GetType();
             if (value is Array)
             {

@@ -1,0 +1,220 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// The round: the board with its connection line, border and picker overlay, the game state and
+// background, and the game UI with its pause, purchase, settings and stats panels and the three
+// powerup buttons.
+public static class GameScene
+{
+    private static GameObject dotPrefab, dotOverlayPrefab;
+
+    public static void Register()
+    {
+        EngineHost.RegisterScene(ApplicationManager.GameScene, Make);
+
+        var dot = Build.Root("Dot");
+        Build.Add<Image>(dot);
+        Build.Add<Dot>(dot);
+        dotPrefab = EngineHost.MakePrefab(dot);
+
+        var overlay = Build.Root("Dot Overlay");
+        Build.Add<DotOverlay>(overlay);
+        dotOverlayPrefab = EngineHost.MakePrefab(overlay);
+
+        var themed = Build.Root("Themed Image On Board");
+        var image = Build.Add<ThemedImageOnBoard>(themed);
+        image.image = Build.Add<Image>(themed);
+        image.rect = themed.GetComponent<RectTransform>();
+        Build.Animator<UITransitionPositionAnimator>(themed, Vector2.zero, Vector2.zero);
+        EngineHost.RegisterResource("ThemedImageOnBoard", EngineHost.MakePrefab(themed));
+    }
+
+    // A panel that waits offscreen to be called up.
+    private static T Hidden<T>(GameObject parent, string name) where T : TransitionPanel
+    {
+        var panel = Build.Panel<T>(parent, name, new Vector2(Screen.width, 0));
+        panel.appearOnStart = false;
+        return panel;
+    }
+
+    // A swipe from the left edge slides the panel away and clicks its back button; off until the
+    // game UI allows it.
+    private static UISwipeToClose SwipeToClose(TransitionPanel panel, Button back)
+    {
+        var swipe = Build.Add<UISwipeToClose>(panel.gameObject);
+        swipe.swipeableItems = panel.transitionAnimatorGroup.transitionAnimators;
+        swipe.secondarySwipeableItems = new UITransitionAnimator[0];
+        swipe.backButton = back;
+        swipe.allowSwipeToClose = false;
+        return swipe;
+    }
+
+    private static UITransitionPositionAnimator OnscreenAnimator(GameObject go, Vector2 onscreen, Vector2 offscreen)
+    {
+        var animator = Build.Animator<UITransitionPositionAnimator>(go, onscreen, offscreen);
+        animator.startsOnscreen = true;
+        go.GetComponent<RectTransform>().anchoredPosition = onscreen;
+        return animator;
+    }
+
+    private static void Make()
+    {
+        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
+
+        // The world: background, game state and the board at the origin.
+        var world = Build.Root("Game");
+        Build.Add<BackgroundColorManager>(Build.Child(world, "Background")).sceneCamera = camera;
+        Build.Add<GameStateManager>(Build.Child(world, "Game State"));
+        var board = Build.Add<Board>(Build.Child(world, "Board"));
+        board.dotPrefab = dotPrefab;
+        OnscreenAnimator(board.gameObject, Vector2.zero, new Vector2(0, -20));
+        board.connectionLine = Build.Add<DotConnectionLine>(Build.Child(world, "Connection Line"));
+        board.connectionLine.sceneCamera = camera;
+        board.connectionLine.lineWidthRatio = 0.02f;
+        board.connectionLine.dotRadius = 0.04f;
+        var borderObject = Build.Child(world, "Board Border");
+        Build.Add<Tweener>(borderObject);
+        var border = board.boardBorder = Build.Add<BoardBorder>(borderObject);
+        border.maxDotProgress = 10;
+        border.lineWidthRatio = 0.01f;
+        border.lineAnimCurve = Build.Curve;
+        border.lineAnimSpeed = 4f;
+        board.dotPickerOverlay = Build.Add<DotPickerOverlay>(Build.Child(world, "Dot Picker Overlay"));
+        board.dotPickerOverlay.dotOverlayPrefab = dotOverlayPrefab;
+
+        // The game UI: the top bar, the messages over the board and the powerup buttons.
+        var canvas = Build.CanvasRoot("Game UI");
+        var ui = Build.Panel<GameUIPanel>(canvas, "Game UI Panel", new Vector2(0, -Screen.height));
+        var u = ui.gameObject;
+        ui.canvas = canvas.GetComponent<Canvas>();
+        float top = Screen.height / 2f - 60;
+        var topBar = Build.Child(u, "Top Bar");
+        ui.topBarPositionAnimator = OnscreenAnimator(topBar, new Vector2(0, top), new Vector2(0, top + 200));
+
+        ui.resourceButton = Build.Button(topBar, "Resource Button", ui.UnhighlightResourceButton);
+        var r = ui.resourceButton.gameObject;
+        ui.ResourceButtonPositionAnimator = OnscreenAnimator(r, new Vector2(-200, 0), new Vector2(-200, 200));
+        ui.resourceLabel = Build.Label(r, "Resource Label", "");
+        ui.resourceValue = Build.Text(r, "Resource Value", "");
+        ui.ResourceButtonOverlay = Build.Child(r, "Resource Button Overlay");
+        ui.resourceButtonHighlightColor = new Color(1f, 0.8f, 0.2f);
+
+        var score = Build.Button(topBar, "Score Button", ui.TogglePauseUIFromScoreButton);
+        ui.topButtonExample = score;
+        score.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 120);
+        ui.ScoreButtonPositionAnimator = OnscreenAnimator(score.gameObject, Vector2.zero, new Vector2(0, 200));
+        ui.scoreValue = Build.Text(score.gameObject, "Score Value", "");
+        ui.UIPauseButtonLabel = Build.Label(score.gameObject, "Pause Label", "Pause");
+        ui.ScoreButtonOverlay = Build.Child(score.gameObject, "Score Button Overlay");
+
+        ui.PauseButtonPositionAnimator = OnscreenAnimator(Build.Button(topBar, "Pause Button", ui.TogglePauseUI).gameObject, new Vector2(200, 0), new Vector2(200, 200));
+
+        // In a challenge the two players' buttons stand in for the score button.
+        ui.player1Button = Build.Button(topBar, "Player 1 Button", ui.TogglePauseUIFromScoreButton);
+        ui.player1ScoreValue = Build.Text(ui.player1Button.gameObject, "Player 1 Score", "");
+        ui.player1AvatarDownloader = Build.Add<ImageDownloader>(Build.Image(ui.player1Button.gameObject, "Player 1 Avatar").gameObject);
+        ui.player2Button = Build.Button(topBar, "Player 2 Button", ui.TogglePauseUIFromScoreButton);
+        ui.player2ScoreValue = Build.Text(ui.player2Button.gameObject, "Player 2 Score", "");
+        ui.player2AvatarDownloader = Build.Add<ImageDownloader>(Build.Image(ui.player2Button.gameObject, "Player 2 Avatar").gameObject);
+
+        ui.topMessage = Build.Label(u, "Top Message", "");
+        ui.topMessage.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 350);
+        Build.Add<Tweener>(ui.topMessage.gameObject);
+        ui.bottomMessage = Build.Label(u, "Bottom Message", "");
+        ui.bottomMessage.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -350);
+        Build.Add<Tweener>(ui.bottomMessage.gameObject);
+        ui.messageDisplayDuration = 2f;
+        ui.messagePosAnimCurve = Build.Curve;
+        ui.messagePosAnimSpeed = 4f;
+
+        var powerups = Build.Child(u, "Powerup Bar");
+        powerups.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -Screen.height / 2f + 60);
+        var types = new[] { PowerupType.TimeStop, PowerupType.Shrinker, PowerupType.Expander };
+        for (int i = 0; i < types.Length; i++)
+        {
+            string name = types[i].ToString();
+            PowerupInfo info = Singleton<PowerupManager>.Instance.GetPowerupInfo(types[i], Singleton<ApplicationManager>.Instance.CurrentGameMode);
+            var button = Build.Button(powerups, name + " Button");
+            button.GetComponent<RectTransform>().anchoredPosition = new Vector2((i - 1) * 200, 0);
+            button.GetComponent<RectTransform>().sizeDelta = new Vector2(160, 120);
+            var powerup = Build.Add<PowerupButton>(button.gameObject);
+            powerup.powerupType = types[i];
+            powerup.dotType = info.dotType;
+            // Adding moves or stopping the clock is allowed once a round (outside Endless).
+            powerup.useOnce = types[i] == PowerupType.TimeStop;
+            powerup.disabledUnderlay = Build.Image(button.gameObject, name + " Underlay");
+            powerup.iconText = Build.Text(button.gameObject, name + " Icon", info.icomoonCharacter);
+            powerup.usesRemainingText = Build.Text(button.gameObject, name + " Count", "");
+            if (i == 0)
+                ui.bottomButtonExample = button;
+        }
+
+        // The pause panel, which leaves to the left for settings and the purchase view and to
+        // the right when the round goes on.
+        var p = Build.Child(canvas, "Pause Panel");
+        var pause = ui.pausePanel = Build.Add<PausePanel>(p);
+        var pauseAnimator = Build.Animator<UITransitionPositionAlternativeAnimator>(p, Vector2.zero, new Vector2(Screen.width, 0));
+        pauseAnimator.parentPanel = pause;
+        pause.transitionAnimatorGroup = new UITransitionAnimatorGroup { transitionAnimators = new UITransitionAnimator[] { pauseAnimator } };
+        pause.appearOnStart = false;
+        pause.gameUIPanel = ui;
+        ui.swipeToClosePausePanel = SwipeToClose(pause, Build.Button(p, "Resume Button", ui.TogglePauseUI, "Resume"));
+        // An endless game has no round to start again (GameUIPanel.Restart reads the round's resource).
+        if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
+            Build.Button(p, "Restart Button", ui.Restart, "Restart");
+        Build.Button(p, "Exit Button", ui.ExitToMenu, "Exit");
+        Build.Button(p, "Settings Button", ui.OpenSettings, "Settings");
+        Build.Button(p, "Themes Button", ui.OpenThemes, "Themes");
+        Build.Button(p, "In-Game Settings Button", ui.ToggleSettingsUI, "Quick Settings");
+
+        // The purchase view of one powerup, and the bank button that opens the dot store.
+        var buy = pause.purchasePanel = Hidden<PausePurchasePanel>(canvas, "Pause Purchase Panel");
+        var b = buy.gameObject;
+        buy.powerupNameText = Build.Label(b, "Powerup Name", "");
+        buy.powerupSymbolText = Build.Text(b, "Powerup Symbol", "");
+        buy.powerupDescriptionText = Build.Label(b, "Powerup Description", "");
+        var buyButton = Build.Button(b, "Buy Powerup Button", buy.TryPurchasePowerup);
+        buy.buyButtonText = Build.Label(buyButton.gameObject, "Buy Powerup Label", "");
+        buy.plusFiveText = Build.Add<RisingFadingText>(Build.Text(b, "Plus Five", "+5").gameObject);
+        SwipeToClose(buy, Build.Button(b, "Pause Purchase Back Button", pause.HidePowerupPurchaseFromPurchasePanel, "Back"));
+        var bank = Build.Button(canvas, "Bank Button", buy.ShowDotBundlePurchaseUI);
+        pause.bankButtonPositionAnimator = Build.Animator<UITransitionPositionAnimator>(bank.gameObject, new Vector2(0, top), new Vector2(0, top + 200));
+        buy.dotCountText = Build.Text(bank.gameObject, "Dot Count", "");
+
+        // The dot bundle store: loading, the bundles, and the error.
+        var store = ui.purchasePanel = buy.dotBundlePurchasePanel = MainMenuScene.DialogPanel<PurchasePanel>(canvas, "Dot Bundle Purchase Panel");
+        store.swipeToCloseController = buy.GetComponent<UISwipeToClose>();
+        var s = store.gameObject;
+        var loading = MainMenuScene.Dialog(s, "Dot Bundle Loading Dialog", "Loading...", "Dot Bundle Loading Close Button", store.Hide);
+        var offer = MainMenuScene.Dialog(s, "Dot Bundle Offer Dialog", "Get more dots.", "Dot Bundle Offer Close Button", store.Hide);
+        var bundles = new[] { PurchaseType.SmallDotBundle, PurchaseType.MediumDotBundle, PurchaseType.LargeDotBundle };
+        var bundleNames = new[] { "Small", "Medium", "Large" };
+        store.purchaseButtons = new PurchaseButton[bundles.Length];
+        for (int i = 0; i < bundles.Length; i++)
+        {
+            string name = bundleNames[i] + " Dot Bundle";
+            var bundle = store.purchaseButtons[i] = Build.Add<PurchaseButton>(Build.Button(offer.gameObject, name + " Button").gameObject);
+            bundle.purchaseType = bundles[i];
+            Build.Add<DotsBundleLabel>(Build.Label(bundle.gameObject, name + " Label", "").gameObject).purchaseType = bundles[i];
+            bundle.priceText = Build.Label(bundle.gameObject, name + " Price", "");
+            bundle.visibleBeforePurchase = new GameObject[0];
+            bundle.visibleAfterPurchase = new GameObject[0];
+        }
+        var error = MainMenuScene.Dialog(s, "Dot Bundle Error Dialog", null, "Dot Bundle Error Close Button", store.Hide);
+        store.errorTitle = Build.Label(error.gameObject, "Dot Bundle Error Title", "");
+        store.errorExplanationText = Build.Label(error.gameObject, "Dot Bundle Error Explanation", "");
+        store.dialogs = new[] { loading, offer, error };
+
+        // The in-game settings panel and the endless stats panel.
+        var settings = ui.settingsPanel = Hidden<TransitionPanel>(canvas, "In-Game Settings Panel");
+        ui.swipeToCloseSettingsPanel = SwipeToClose(settings, Build.Button(settings.gameObject, "In-Game Settings Back Button", ui.ToggleSettingsUI, "Back"));
+        var stats = ui.statsPanel = Hidden<EndlessStatsPanel>(canvas, "Stats Panel");
+        stats.scoreText = Build.Text(stats.gameObject, "Endless Score", "");
+        stats.movesText = Build.Text(stats.gameObject, "Endless Moves", "");
+        stats.squaresText = Build.Text(stats.gameObject, "Endless Squares", "");
+        ui.swipeToCloseStatsPanel = SwipeToClose(stats, Build.Button(stats.gameObject, "Stats Back Button", ui.ToggleStatsUI, "Back"));
+
+        world.SetActive(true);
+        canvas.SetActive(true);
+    }
+}
