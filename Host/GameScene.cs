@@ -132,6 +132,9 @@ public static class GameScene
         var types = new[] { PowerupType.TimeStop, PowerupType.Shrinker, PowerupType.Expander };
         for (int i = 0; i < types.Length; i++)
         {
+            // An endless round has no moves or clock to add to (GameUIPanel.TimeStop reads the round's resource).
+            if (types[i] == PowerupType.TimeStop && Singleton<ApplicationManager>.Instance.CurrentGameMode == GameMode.Endless)
+                continue;
             string name = types[i].ToString();
             PowerupInfo info = Singleton<PowerupManager>.Instance.GetPowerupInfo(types[i], Singleton<ApplicationManager>.Instance.CurrentGameMode);
             var button = Build.Button(powerups, name + " Button");
@@ -145,7 +148,7 @@ public static class GameScene
             powerup.disabledUnderlay = Build.Image(button.gameObject, name + " Underlay");
             powerup.iconText = Build.Text(button.gameObject, name + " Icon", info.icomoonCharacter);
             powerup.usesRemainingText = Build.Text(button.gameObject, name + " Count", "");
-            if (i == 0)
+            if (ui.bottomButtonExample == null)
                 ui.bottomButtonExample = button;
         }
 

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The themes screen: a picker per theme with its colours, the panel that sells a theme for dots,
-// and the dot bundle store for a short balance. The money theme's picker is the theme panel's
-// money button; the custom theme's picker buys the designer mode, or opens the designer once owned.
+// and the dot bundle store for a short balance. The money theme's picker buys through that store
+// panel, as the custom theme's picker buys the designer mode, or opens the designer once owned.
 public static class ThemesScene
 {
     private static readonly PurchaseType[] Bundles = { PurchaseType.SmallDotBundle, PurchaseType.MediumDotBundle, PurchaseType.LargeDotBundle };
@@ -28,7 +28,7 @@ public static class ThemesScene
         var s = store.gameObject;
         var loading = MainMenuScene.Dialog(s, "Dot Bundle Loading Dialog", "Loading...", "Dot Bundle Loading Close Button", store.Hide);
         var offer = MainMenuScene.Dialog(s, "Dot Bundle Offer Dialog", "Get more dots.", "Dot Bundle Offer Close Button", store.Hide);
-        var storeButtons = new PurchaseButton[Bundles.Length + 1];
+        var storeButtons = new PurchaseButton[Bundles.Length + 2];
         for (int i = 0; i < Bundles.Length; i++)
         {
             string name = BundleNames[i] + " Dot Bundle";
@@ -52,6 +52,12 @@ public static class ThemesScene
         panel.purchasePanelTitleText = Build.Label(confirm.gameObject, "Theme Purchase Title", "");
         panel.purchaseThemeButtonDots = MainMenuScene.SoundButton(confirm.gameObject, "Buy Theme With Dots Button", panel.TryPurchaseWithCoins, null);
         panel.purchasePanelBuyButtonText = Build.Text(panel.purchaseThemeButtonDots.gameObject, "Buy Theme With Dots Label", "");
+        // The money button: ShowConfirmPurchaseForCoins sets it to the confirmed theme's product.
+        var hard = Build.Add<ThemePurchaseButton>(MainMenuScene.SoundButton(confirm.gameObject, "Buy Theme With Money Button", null, null).gameObject);
+        panel.purchaseThemeButtonHardCurrency = hard;
+        hard.themePurchasePanel = panel;
+        panel.purchasePanelHardBuyButtonText = hard.priceText = Build.Label(hard.gameObject, "Buy Theme With Money Price", "");
+        SetPurchase(hard, PurchaseType.WinterTheme, themes);
         var themeError = MainMenuScene.Dialog(p, "Theme Error Dialog", null, "Theme Error Close Button", panel.Hide);
         panel.errorTitle = Build.Label(themeError.gameObject, "Theme Error Title", "");
         panel.errorExplanationText = Build.Label(themeError.gameObject, "Theme Error Explanation", "");
@@ -72,9 +78,7 @@ public static class ThemesScene
             picker.theme = theme.themeType;
             picker.costCoins = theme.costInDots;
             picker.purchasePanel = panel;
-            // The product the theme panel's money button sells while a confirmation is up: that
-            // button is the money theme's picker, so it stays the money theme's product.
-            picker.purchaseType = PurchaseType.MidnightTheme;
+            picker.purchaseType = Singleton<IAPManager>.Instance.PurchaseTypeForTheme(theme.themeType);
             picker.selectedBackground = Build.Image(b, name + " Selected Background");
             picker.selectedBorder = Build.Image(b, name + " Selected Border");
             picker.selectedLabel = Build.Text(b, name + " Label", theme.themeName.ToUpper());
@@ -89,11 +93,11 @@ public static class ThemesScene
             // The themes sold for money: the panel shows over the screen while the store answers.
             if (theme.themeType == ThemeType.Midnight)
             {
-                button.onClick.AddListener(panel.Show);
+                button.onClick.AddListener(store.Show);
                 var buy = Build.Add<ThemePurchaseButton>(b);
+                storeButtons[Bundles.Length + 1] = buy;
                 buy.themePurchasePanel = panel;
-                panel.purchaseThemeButtonHardCurrency = buy;
-                panel.purchasePanelHardBuyButtonText = buy.priceText = Build.Label(b, name + " Price", "");
+                buy.priceText = Build.Label(b, name + " Price", "");
                 SetPurchase(buy, PurchaseType.MidnightTheme, themes);
             }
             else if (theme.themeType == ThemeType.Custom)

@@ -1,0 +1,110 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PauseTests : GameTest
+{
+    private static GameStateManager Round { get { return Singleton<GameStateManager>.Instance; } }
+
+    private static Color DotColor { get { return Board.Instance.DotAtPosition(0, 0).GetComponent<Image>().color; } }
+
+    private void Play(string mode)
+    {
+        Boot();
+        Run("click " + mode + " Tab", "click Play " + mode + " Button");
+    }
+
+    // Two blue dots side by side, joined: two points and one move.
+    private void ScoreTwo()
+    {
+        Board.Instance.DotAtPosition(0, 0).Type = DotType.Blue;
+        Board.Instance.DotAtPosition(1, 0).Type = DotType.Blue;
+        Run("drag 0,0 1,0");
+    }
+
+    [Fact]
+    public void PauseAndUnpauseToggleTheClockTheBoardAndTheLabel()
+    {
+        Play("Timed");
+        Run("wait 1", "click Score Button");
+        string screen = Screen();
+        Assert.Contains("Pause Label: Unpause", screen);
+        Assert.Contains("Resume Button Label: Resume", screen);
+        Assert.Equal(Color.grey, DotColor);
+        int left = Round.ResourceLeft;
+        Run("wait 3");
+        Assert.Equal(left, Round.ResourceLeft);
+
+        Run("click Score Button", "wait 2");
+        screen = Screen();
+        Assert.Contains("Pause Label: Pause", screen);
+        Assert.DoesNotContain("Resume Button", screen);
+        Assert.Equal(Board.Instance.DotAtPosition(0, 0).Color, DotColor);
+        Assert.Equal(left - 2, Round.ResourceLeft);
+    }
+
+    [Fact]
+    public void InGameSettingsGoesBackToPauseAndASwipeResumes()
+    {
+        Play("Moves");
+        Run("click Score Button", "click In-Game Settings Button");
+        Assert.Contains("buttons: In-Game Settings Back Button", Screen());
+        Run("click In-Game Settings Back Button");
+        Assert.True(Find<Button>("Restart Button").interactable);
+        Assert.True(Round.IsPaused);
+
+        Run("swipe");
+        Assert.False(Round.IsPaused);
+        Assert.Contains("Pause Label: Pause", Screen());
+    }
+
+    [Fact]
+    public void LeavingForSettingsOrThemesRestoresTheRoundPaused()
+    {
+        Play("Timed");
+        ScoreTwo();
+        Run("wait 1", "click Score Button");
+        int left = Round.ResourceLeft;
+        foreach (string screenName in new[] { "Settings", "Themes" })
+        {
+            Run("click " + screenName + " Button");
+            Assert.Equal(screenName, Application.loadedLevelName);
+            Run("click " + screenName + " Back Button", "wait 2");
+            Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);
+            Assert.True(Round.IsPaused);
+            Assert.Equal((2, left), (Round.Score, Round.ResourceLeft));
+            Assert.Contains("Pause Label: Unpause", Screen());
+        }
+        Run("click Resume Button", "wait 2");
+        Assert.Equal(left - 2, Round.ResourceLeft);
+    }
+
+    [Fact]
+    public void BackgroundPausesOnlyFromNormalPlay()
+    {
+        Play("Moves");
+        Run("click Shrinker Button", "background", "foreground");
+        Assert.False(Round.IsPaused);
+        Run("click Shrinker Button", "background");
+        Assert.True(Round.IsPaused);
+        Assert.Contains("Resume Button Label: Resume", Screen());
+        Run("foreground", "background", "foreground");
+        Assert.True(Round.IsPaused);
+        Assert.Contains("Pause Label: Unpause", Screen());
+    }
+
+    [Fact]
+    public void RestartStartsAFreshRoundOfTheSameModeAndExitLeavesForTheMenu()
+    {
+        Play("Timed");
+        ScoreTwo();
+        Run("wait 3", "click Score Button");
+        Assert.Contains("sound: Cheesy", Run("click Restart Button"));
+        Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);
+        Assert.Equal((ResourceType.Time, 0, 60, false), (Round.resourceType, Round.Score, Round.ResourceLeft, Round.IsPaused));
+
+        Run("click Score Button");
+        Assert.Contains("sound: Exit", Run("click Exit Button"));
+        Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
+    }
+}
