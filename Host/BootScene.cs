@@ -35,7 +35,6 @@ public static class BootScene
         // 320-point screen.
         var camera = new GameObject("Camera");
         camera.SetActive(false);
-        camera.transform.position = new Vector3(0, 0, -10);
         Build.Add<ObjectPersistor>(camera);
         Build.Add<Camera>(camera);
         Build.Add<CameraResizer>(camera).targetWidth = 7.04f;

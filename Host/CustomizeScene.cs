@@ -45,9 +45,9 @@ public static class CustomizeScene
     private static void Make()
     {
         var root = Build.CanvasRoot("Customize");
-        var designer = Build.Panel<TransitionPanel>(root, "Designer Panel", new Vector2(Screen.width, 0));
+        var designer = Build.Panel<TransitionPanel>(root, "Designer Panel", new Vector2(Build.CanvasWidth, 0));
         var d = designer.gameObject;
-        MainMenuScene.SoundButton(d, "Designer Back Button", designer.OpenMainMenu, "Back", false);
+        Build.SoundButton(d, "Designer Back Button", designer.OpenMainMenu, "Back", false);
 
         // The previews come first, so the slots' colours land on them after the previews' own.
         ThemeInfo custom = Singleton<SettingsManager>.Instance.GetThemeFromThemeType(ThemeType.Custom);
@@ -60,7 +60,7 @@ public static class CustomizeScene
         for (int i = 0; i < SlotNames.Length; i++)
         {
             bool background = i == 5;
-            var slot = Build.Add<CustomColorObject>(MainMenuScene.SoundButton(d, SlotNames[i] + " Slot", null, null).gameObject);
+            var slot = Build.Add<CustomColorObject>(Build.SoundButton(d, SlotNames[i] + " Slot", null, null).gameObject);
             slot.playerPreferencesKey = Keys[i];
             slot.playerPreferencesKeyIndex = background ? 0 : i;
             slot.defaultColorIndex = background ? 0 : i;
@@ -73,7 +73,7 @@ public static class CustomizeScene
             // A palette waits one screen to the left. Its swatches are made in its Start, while the
             // panel still sits one screen to the right, so they keep the world origin: a local 0.
             var palette = Build.Child(d, SlotNames[i] + " Palette");
-            slot.palette = Build.Animator<UITransitionPositionAnimator>(palette, Vector2.zero, new Vector2(-Screen.width, 0));
+            slot.palette = Build.Animator<UITransitionPositionAnimator>(palette, Vector2.zero, new Vector2(-Build.CanvasWidth, 0));
             var manager = Build.Add<ColorPaletteManager>(palette);
             manager.paletteItem = swatchPrefabs[i];
             manager.palette = background ? BackgroundPalette : DotPalette;

@@ -100,8 +100,8 @@ public class GameHost
         return found;
     }
 
-    // Active, and on a canvas inside the screen (canvas positions count from the screen's centre);
-    // panels that slide away stay active offscreen.
+    // Active, and on a canvas inside the screen (canvas positions count from the screen's centre, in
+    // units of a canvas scaled to 640 wide); panels that slide away stay active offscreen.
     private static bool OnScreen(GameObject go)
     {
         if (!go.activeInHierarchy)
@@ -112,7 +112,14 @@ public class GameHost
         if (root.GetComponent<Canvas>() == null)
             return true;
         Vector3 p = go.transform.position - root.position;
-        return Mathf.Abs(p.x) < UnityEngine.Screen.width / 2f && Mathf.Abs(p.y) < UnityEngine.Screen.height / 2f;
+        return Mathf.Abs(p.x) < Build.CanvasWidth / 2f && Mathf.Abs(p.y) < Build.CanvasHeight / 2f;
+    }
+
+    // A board item the camera shows inside the screen (a hidden board has moved away).
+    private static bool OnScreen(BoardItem item, Camera camera)
+    {
+        Vector3 p = camera.WorldToScreenPoint(item.transform.position);
+        return p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height;
     }
 
     private void Click(string name)
@@ -200,9 +207,9 @@ public class GameHost
         {
             int col, row;
             Dot dot = ParseCell(cell, out col, out row) ? global::Board.Instance.DotAtPosition(col, row) : null;
-            if (dot == null)
+            if (dot == null || !OnScreen(dot, camera))
             {
-                EngineHost.Log("no dot at " + cell);
+                EngineHost.Log((dot == null ? "no dot at " : "not on screen: dot ") + cell);
                 return;
             }
             dots.Add(dot);
@@ -230,9 +237,9 @@ public class GameHost
             return;
         }
         var overlay = UnityEngine.Object.FindObjectsOfType<DotOverlay>().FirstOrDefault(o => o.col == col && o.row == row);
-        if (overlay == null)
+        if (overlay == null || !OnScreen(overlay, GameObject.Find("Camera").GetComponent<Camera>()))
         {
-            EngineHost.Log("no dot overlay at " + arg);
+            EngineHost.Log("no dot overlay on screen at " + arg);
             return;
         }
         overlay.gameObject.SendMessage("OnMouseDown");

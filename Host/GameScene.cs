@@ -32,21 +32,9 @@ public static class GameScene
     // A panel that waits offscreen to be called up.
     private static T Hidden<T>(GameObject parent, string name) where T : TransitionPanel
     {
-        var panel = Build.Panel<T>(parent, name, new Vector2(Screen.width, 0));
+        var panel = Build.Panel<T>(parent, name, new Vector2(Build.CanvasWidth, 0));
         panel.appearOnStart = false;
         return panel;
-    }
-
-    // A swipe from the left edge slides the panel away and clicks its back button; off until the
-    // game UI allows it.
-    private static UISwipeToClose SwipeToClose(TransitionPanel panel, Button back)
-    {
-        var swipe = Build.Add<UISwipeToClose>(panel.gameObject);
-        swipe.swipeableItems = panel.transitionAnimatorGroup.transitionAnimators;
-        swipe.secondarySwipeableItems = new UITransitionAnimator[0];
-        swipe.backButton = back;
-        swipe.allowSwipeToClose = false;
-        return swipe;
     }
 
     private static UITransitionPositionAnimator OnscreenAnimator(GameObject go, Vector2 onscreen, Vector2 offscreen)
@@ -84,30 +72,28 @@ public static class GameScene
 
         // The game UI: the top bar, the messages over the board and the powerup buttons.
         var canvas = Build.CanvasRoot("Game UI");
-        var ui = Build.Panel<GameUIPanel>(canvas, "Game UI Panel", new Vector2(0, -Screen.height));
+        var ui = Build.Panel<GameUIPanel>(canvas, "Game UI Panel", new Vector2(0, -Build.CanvasHeight));
         var u = ui.gameObject;
         ui.canvas = canvas.GetComponent<Canvas>();
-        float top = Screen.height / 2f - 60;
+        float top = Build.CanvasHeight / 2f - 60;
         var topBar = Build.Child(u, "Top Bar");
         ui.topBarPositionAnimator = OnscreenAnimator(topBar, new Vector2(0, top), new Vector2(0, top + 200));
 
         ui.resourceButton = Build.Button(topBar, "Resource Button", ui.UnhighlightResourceButton);
         var r = ui.resourceButton.gameObject;
-        ui.ResourceButtonPositionAnimator = OnscreenAnimator(r, new Vector2(-200, 0), new Vector2(-200, 200));
         ui.resourceLabel = Build.Label(r, "Resource Label", "");
         ui.resourceValue = Build.Text(r, "Resource Value", "");
         ui.ResourceButtonOverlay = Build.Child(r, "Resource Button Overlay");
         ui.resourceButtonHighlightColor = new Color(1f, 0.8f, 0.2f);
 
+        // GameUIPanel only switches the score and pause buttons off through their animators.
         var score = Build.Button(topBar, "Score Button", ui.TogglePauseUIFromScoreButton);
-        ui.topButtonExample = score;
-        score.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 120);
-        ui.ScoreButtonPositionAnimator = OnscreenAnimator(score.gameObject, Vector2.zero, new Vector2(0, 200));
+        ui.ScoreButtonPositionAnimator = Build.Add<UITransitionPositionAnimator>(score.gameObject);
         ui.scoreValue = Build.Text(score.gameObject, "Score Value", "");
         ui.UIPauseButtonLabel = Build.Label(score.gameObject, "Pause Label", "Pause");
         ui.ScoreButtonOverlay = Build.Child(score.gameObject, "Score Button Overlay");
 
-        ui.PauseButtonPositionAnimator = OnscreenAnimator(Build.Button(topBar, "Pause Button", ui.TogglePauseUI).gameObject, new Vector2(200, 0), new Vector2(200, 200));
+        ui.PauseButtonPositionAnimator = Build.Add<UITransitionPositionAnimator>(Build.Button(topBar, "Pause Button", ui.TogglePauseUI).gameObject);
 
         // In a challenge the two players' buttons stand in for the score button.
         ui.player1Button = Build.Button(topBar, "Player 1 Button", ui.TogglePauseUIFromScoreButton);
@@ -127,8 +113,6 @@ public static class GameScene
         ui.messagePosAnimCurve = Build.Curve;
         ui.messagePosAnimSpeed = 4f;
 
-        var powerups = Build.Child(u, "Powerup Bar");
-        powerups.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -Screen.height / 2f + 60);
         var types = new[] { PowerupType.TimeStop, PowerupType.Shrinker, PowerupType.Expander };
         for (int i = 0; i < types.Length; i++)
         {
@@ -137,9 +121,7 @@ public static class GameScene
                 continue;
             string name = types[i].ToString();
             PowerupInfo info = Singleton<PowerupManager>.Instance.GetPowerupInfo(types[i], Singleton<ApplicationManager>.Instance.CurrentGameMode);
-            var button = Build.Button(powerups, name + " Button");
-            button.GetComponent<RectTransform>().anchoredPosition = new Vector2((i - 1) * 200, 0);
-            button.GetComponent<RectTransform>().sizeDelta = new Vector2(160, 120);
+            var button = Build.Button(u, name + " Button");
             var powerup = Build.Add<PowerupButton>(button.gameObject);
             powerup.powerupType = types[i];
             powerup.dotType = info.dotType;
@@ -148,20 +130,24 @@ public static class GameScene
             powerup.disabledUnderlay = Build.Image(button.gameObject, name + " Underlay");
             powerup.iconText = Build.Text(button.gameObject, name + " Icon", info.icomoonCharacter);
             powerup.usesRemainingText = Build.Text(button.gameObject, name + " Count", "");
+            // The board border keeps clear of its height.
             if (ui.bottomButtonExample == null)
+            {
                 ui.bottomButtonExample = button;
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(160, 120);
+            }
         }
 
         // The pause panel, which leaves to the left for settings and the purchase view and to
         // the right when the round goes on.
         var p = Build.Child(canvas, "Pause Panel");
         var pause = ui.pausePanel = Build.Add<PausePanel>(p);
-        var pauseAnimator = Build.Animator<UITransitionPositionAlternativeAnimator>(p, Vector2.zero, new Vector2(Screen.width, 0));
+        var pauseAnimator = Build.Animator<UITransitionPositionAlternativeAnimator>(p, Vector2.zero, new Vector2(Build.CanvasWidth, 0));
         pauseAnimator.parentPanel = pause;
         pause.transitionAnimatorGroup = new UITransitionAnimatorGroup { transitionAnimators = new UITransitionAnimator[] { pauseAnimator } };
         pause.appearOnStart = false;
         pause.gameUIPanel = ui;
-        ui.swipeToClosePausePanel = SwipeToClose(pause, Build.Button(p, "Resume Button", ui.TogglePauseUI, "Resume"));
+        ui.swipeToClosePausePanel = Build.SwipeToClose(pause, Build.Button(p, "Resume Button", ui.TogglePauseUI, "Resume"), false);
         // An endless game has no round to start again (GameUIPanel.Restart reads the round's resource).
         if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
             Build.Button(p, "Restart Button", ui.Restart, "Restart");
@@ -179,43 +165,23 @@ public static class GameScene
         var buyButton = Build.Button(b, "Buy Powerup Button", buy.TryPurchasePowerup);
         buy.buyButtonText = Build.Label(buyButton.gameObject, "Buy Powerup Label", "");
         buy.plusFiveText = Build.Add<RisingFadingText>(Build.Text(b, "Plus Five", "+5").gameObject);
-        SwipeToClose(buy, Build.Button(b, "Pause Purchase Back Button", pause.HidePowerupPurchaseFromPurchasePanel, "Back"));
+        var swipe = Build.SwipeToClose(buy, Build.Button(b, "Pause Purchase Back Button", pause.HidePowerupPurchaseFromPurchasePanel, "Back"), false);
         var bank = Build.Button(canvas, "Bank Button", buy.ShowDotBundlePurchaseUI);
         pause.bankButtonPositionAnimator = Build.Animator<UITransitionPositionAnimator>(bank.gameObject, new Vector2(0, top), new Vector2(0, top + 200));
         buy.dotCountText = Build.Text(bank.gameObject, "Dot Count", "");
 
-        // The dot bundle store: loading, the bundles, and the error.
-        var store = ui.purchasePanel = buy.dotBundlePurchasePanel = MainMenuScene.DialogPanel<PurchasePanel>(canvas, "Dot Bundle Purchase Panel");
-        store.swipeToCloseController = buy.GetComponent<UISwipeToClose>();
-        var s = store.gameObject;
-        var loading = MainMenuScene.Dialog(s, "Dot Bundle Loading Dialog", "Loading...", "Dot Bundle Loading Close Button", store.Hide);
-        var offer = MainMenuScene.Dialog(s, "Dot Bundle Offer Dialog", "Get more dots.", "Dot Bundle Offer Close Button", store.Hide);
-        var bundles = new[] { PurchaseType.SmallDotBundle, PurchaseType.MediumDotBundle, PurchaseType.LargeDotBundle };
-        var bundleNames = new[] { "Small", "Medium", "Large" };
-        store.purchaseButtons = new PurchaseButton[bundles.Length];
-        for (int i = 0; i < bundles.Length; i++)
-        {
-            string name = bundleNames[i] + " Dot Bundle";
-            var bundle = store.purchaseButtons[i] = Build.Add<PurchaseButton>(Build.Button(offer.gameObject, name + " Button").gameObject);
-            bundle.purchaseType = bundles[i];
-            Build.Add<DotsBundleLabel>(Build.Label(bundle.gameObject, name + " Label", "").gameObject).purchaseType = bundles[i];
-            bundle.priceText = Build.Label(bundle.gameObject, name + " Price", "");
-            bundle.visibleBeforePurchase = new GameObject[0];
-            bundle.visibleAfterPurchase = new GameObject[0];
-        }
-        var error = MainMenuScene.Dialog(s, "Dot Bundle Error Dialog", null, "Dot Bundle Error Close Button", store.Hide);
-        store.errorTitle = Build.Label(error.gameObject, "Dot Bundle Error Title", "");
-        store.errorExplanationText = Build.Label(error.gameObject, "Dot Bundle Error Explanation", "");
-        store.dialogs = new[] { loading, offer, error };
+        // The dot bundle store, for a short balance.
+        var store = ui.purchasePanel = buy.dotBundlePurchasePanel = Build.DotBundlePanel(canvas);
+        store.swipeToCloseController = swipe;
 
         // The in-game settings panel and the endless stats panel.
         var settings = ui.settingsPanel = Hidden<TransitionPanel>(canvas, "In-Game Settings Panel");
-        ui.swipeToCloseSettingsPanel = SwipeToClose(settings, Build.Button(settings.gameObject, "In-Game Settings Back Button", ui.ToggleSettingsUI, "Back"));
+        ui.swipeToCloseSettingsPanel = Build.SwipeToClose(settings, Build.Button(settings.gameObject, "In-Game Settings Back Button", ui.ToggleSettingsUI, "Back"), false);
         var stats = ui.statsPanel = Hidden<EndlessStatsPanel>(canvas, "Stats Panel");
         stats.scoreText = Build.Text(stats.gameObject, "Endless Score", "");
         stats.movesText = Build.Text(stats.gameObject, "Endless Moves", "");
         stats.squaresText = Build.Text(stats.gameObject, "Endless Squares", "");
-        ui.swipeToCloseStatsPanel = SwipeToClose(stats, Build.Button(stats.gameObject, "Stats Back Button", ui.ToggleStatsUI, "Back"));
+        Build.SwipeToClose(stats, Build.Button(stats.gameObject, "Stats Back Button", ui.ToggleStatsUI, "Back"), false);
 
         world.SetActive(true);
         canvas.SetActive(true);

@@ -18,7 +18,7 @@ public static class PostgameScene
         panel.trophiesAchievedText = Build.Text(panel.gameObject, "Trophies Earned", "");
 
         var buttons = Build.Child(root, "Postgame Buttons");
-        var buttonsAnimator = Build.Animator<UITransitionPositionAnimator>(buttons, new Vector2(0, -300), new Vector2(0, -Screen.height));
+        var buttonsAnimator = Build.Animator<UITransitionPositionAnimator>(buttons, new Vector2(0, -300), new Vector2(0, -Build.CanvasHeight));
         buttonsAnimator.startsOnscreen = true;
         buttons.GetComponent<RectTransform>().anchoredPosition = buttonsAnimator.onscreenPosition;
         Build.Button(buttons, "Play Again Button", () => Singleton<ApplicationManager>.Instance.LoadGame(Singleton<ApplicationManager>.Instance.CurrentGameMode), "Play Again");
@@ -33,9 +33,7 @@ public static class PostgameScene
         share.urlToAppend = "https://game.example/play";
         share.confirmation = "Thanks for sharing!";
         share.what = "My score";
-        var size = Build.Add<UITransitionSizeAnimator>(s);
-        size.appearAnimCurve = size.disapperAnimCurve = size.tapEventAnimCurve = Build.Curve;
-        size.appearAnimSpeed = size.disappearAnimSpeed = size.tapEventAnimSpeed = 8f;
+        var size = Build.Animate<UITransitionSizeAnimator>(s);
         size.startsOnscreen = true;
         size.onscreenSize = s.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
         size.offscreenSize = Vector2.zero;
@@ -43,7 +41,7 @@ public static class PostgameScene
         var modifier = share.uiModifier = Build.Add<UIModifierForSharing>(s);
         modifier.positionAnimators = new[] { buttonsAnimator };
         modifier.sizeAnimators = new[] { size };
-        modifier.animatorsToShow = new[] { Build.Animator<UITransitionPositionAnimator>(caption.gameObject, new Vector2(0, 400), new Vector2(0, Screen.height)) };
+        modifier.animatorsToShow = new[] { Build.Animator<UITransitionPositionAnimator>(caption.gameObject, new Vector2(0, 400), new Vector2(0, Build.CanvasHeight)) };
         modifier.gameObjectsToHide = new[] { s.transform.Find("Share Button Label").gameObject };
 
         root.SetActive(true);

@@ -12,13 +12,9 @@ public static class SettingsScene
     private static void Make()
     {
         var root = Build.CanvasRoot("Settings");
-        var panel = Build.Panel<TransitionPanel>(root, "Settings Panel", new Vector2(Screen.width, 0));
+        var panel = Build.Panel<TransitionPanel>(root, "Settings Panel", new Vector2(Build.CanvasWidth, 0));
         Build.Label(panel.gameObject, "Settings Title", "Settings");
-        var back = MainMenuScene.SoundButton(panel.gameObject, "Settings Back Button", panel.OpenMainMenu, "Back", false);
-        var swipe = panel.swipeToCloseController = Build.Add<UISwipeToClose>(panel.gameObject);
-        swipe.swipeableItems = panel.transitionAnimatorGroup.transitionAnimators;
-        swipe.secondarySwipeableItems = new UITransitionAnimator[0];
-        swipe.backButton = back;
+        Build.SwipeToClose(panel, Build.SoundButton(panel.gameObject, "Settings Back Button", panel.OpenMainMenu, "Back", false));
         root.SetActive(true);
     }
 }

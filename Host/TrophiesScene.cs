@@ -13,8 +13,6 @@ public static class TrophiesScene
         EngineHost.RegisterScene(ApplicationManager.TrophiesScene, Make);
 
         var trophy = Build.Root("Trophy Cell");
-        Build.Add<Image>(trophy);
-        Build.Add<Button>(trophy);
         var cell = Build.Add<TrophyCell>(trophy);
         cell.trophyNameText = Build.Label(trophy, "Trophy Name", "");
         cell.trophyTriggerDescriptionText = Build.Label(trophy, "Trophy Description", "");
@@ -25,7 +23,6 @@ public static class TrophiesScene
         trophyCellPrefab = EngineHost.MakePrefab(trophy);
 
         var challenge = Build.Root("Challenge Cell");
-        Build.Add<Image>(challenge);
         var challengeCell = Build.Add<ChallengeCell>(challenge);
         Build.Add<Button>(challenge).onClick.AddListener(challengeCell.OpenChallenge);
         challengeCell.nameText = Build.Label(challenge, "Challenge Name", "");
@@ -39,9 +36,9 @@ public static class TrophiesScene
     private static void Make()
     {
         var root = Build.CanvasRoot("Trophies");
-        var trophies = Build.Panel<TrophiesPanel>(root, "Trophies Panel", new Vector2(Screen.width, 0));
+        var trophies = Build.Panel<TrophiesPanel>(root, "Trophies Panel", new Vector2(Build.CanvasWidth, 0));
         var t = trophies.gameObject;
-        MainMenuScene.SoundButton(t, "Trophies Back Button", trophies.OpenMainMenu, "Back", false);
+        Build.SoundButton(t, "Trophies Back Button", trophies.OpenMainMenu, "Back", false);
 
         var list = Build.Add<TrophyScrollRectContent>(Build.Child(t, "Trophy List"));
         list.parent = list.GetComponent<RectTransform>();
@@ -54,13 +51,13 @@ public static class TrophiesScene
         challenges.parent = challengeList.GetComponent<RectTransform>();
         challenges.prefab = challengeCellPrefab;
         challenges.currentPlayerAvatarImageDownloader = avatar;
-        challenges.scrollRectTransitionAnimator = Build.Animator<UITransitionPositionAlternativeAnimator>(challengeList, Vector2.zero, new Vector2(0, -Screen.height));
+        challenges.scrollRectTransitionAnimator = Build.Animator<UITransitionPositionAlternativeAnimator>(challengeList, Vector2.zero, new Vector2(0, -Build.CanvasHeight));
 
         // The detail slides in over the list; its swipe (the scene's only one, which a cell's
         // button retargets) slides it away and clicks its close button.
         var detail = trophies.detailPanel = Build.Add<TrophyDetailPanel>(Build.Child(t, "Trophy Detail"));
         var dt = detail.gameObject;
-        var detailAnimator = Build.Animator<UITransitionPositionAnimator>(dt, Vector2.zero, new Vector2(Screen.width, 0));
+        var detailAnimator = Build.Animator<UITransitionPositionAnimator>(dt, Vector2.zero, new Vector2(Build.CanvasWidth, 0));
         detail.trophyImageBackground = Build.Image(dt, "Trophy Detail Background");
         detail.trophyNameText = Build.Label(dt, "Trophy Detail Name", "");
         detail.trophyTextIcon = Build.Text(dt, "Trophy Detail Glyph", "");
@@ -68,8 +65,7 @@ public static class TrophiesScene
         detail.dotBonusText = Build.Label(dt, "Trophy Detail Bonus", "");
         var swipe = Build.Add<UISwipeToClose>(dt);
         swipe.swipeableItems = new UITransitionAnimator[] { detailAnimator };
-        swipe.secondarySwipeableItems = new UITransitionAnimator[0];
-        swipe.backButton = MainMenuScene.SoundButton(dt, "Trophy Detail Close Button", () => detailAnimator.AnimateDisappear(), "Close", false);
+        swipe.backButton = Build.SoundButton(dt, "Trophy Detail Close Button", () => detailAnimator.AnimateDisappear(), "Close", false);
 
         root.SetActive(true);
     }

@@ -100,11 +100,6 @@ public class ApplicationManager : Singleton<ApplicationManager>
 		Application.LoadLevel(TrophiesScene);
 	}
 
-	public void LoadChallenges()
-	{
-		Application.LoadLevel(TrophiesScene);
-	}
-
 	public void LoadCustomize()
 	{
 		Application.LoadLevel(CustomizeScene);

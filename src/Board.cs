@@ -16,10 +16,6 @@ public class Board : MonoBehaviour
 	public int boardWidth = 6;
 	public int boardHeight = 6;
 	public float dotSpacing = 1f;
-	/// <summary>
-	/// Seeds the dot colours; 0 seeds from the clock.
-	/// </summary>
-	public int seed;
 
 	public DotConnectionLine connectionLine;
 	public BoardBorder boardBorder;
@@ -46,7 +42,7 @@ public class Board : MonoBehaviour
 	{
 		// Set before any dot is made, because each dot parents itself to the board in its Awake.
 		Instance = this;
-		random = new System.Random(seed != 0 ? seed : Environment.TickCount);
+		random = new System.Random();
 		EnclosureTester = new EnclosureTester(this);
 
 		dots = new Dot[boardWidth, boardHeight];
@@ -63,7 +59,6 @@ public class Board : MonoBehaviour
 	private void Start()
 	{
 		connectionLine.DotsCleared += HandleDotsCleared;
-		// DotPickerOverlay's Awake has run by now.
 		dotPickerOverlay.Init();
 	}
 

@@ -107,7 +107,6 @@ public class GameStateManager : Singleton<GameStateManager>
 	public RoundData RoundDataThisGame()
 	{
 		RoundData roundData = new RoundData();
-		roundData.gameMode = gameMode;
 		roundData.score = Score;
 		roundData.resourceLeft = ResourceLeft;
 		return roundData;

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +17,7 @@ public class ImageDownloader : MonoBehaviour
     {
         // Each URL maps to one cache file in persistent data, named from a hash of the URL that
         // stays the same from run to run.
-        string filename = StableHash(url).ToString() + ".png";
+        string filename = url.Aggregate(0, (hash, c) => unchecked(hash * 31 + c)).ToString() + ".png";
         currentURL = url;
         Image img = GetComponent<Image>();
 
@@ -46,15 +47,6 @@ public class ImageDownloader : MonoBehaviour
         else
             img.color = new Color(255, 255, 255, 255);
 
-    }
-
-    // FNV-1a: string.GetHashCode changes from one process to the next on this runtime.
-    private static int StableHash(string text)
-    {
-        int hash = unchecked((int)2166136261);
-        foreach (char c in text)
-            hash = unchecked((hash ^ c) * 16777619);
-        return hash;
     }
 
     private string GetPath()

@@ -82,11 +82,6 @@ public class Player
 		{
 			return endlessScore;
 		}
-		set
-		{
-			endlessScore = value;
-			RaiseChanged();
-		}
 	}
 
 	/// <summary>

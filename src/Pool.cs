@@ -25,7 +25,7 @@ public class Pool
 	{
 		if (available.Count == 0)
 		{
-			AddInstances(growBy > 0 ? growBy : 1);
+			AddInstances(growBy);
 		}
 		GameObject instance = available.Pop();
 		instance.SetActive(true);

@@ -40,7 +40,6 @@ public class PurchasePanel : OverlaidDialogPanel, ILockablePanel
     public void Start()
     {
         base.Start();
-
         if (discountText != null)
         {
             discountText.localizedText = string.Empty;

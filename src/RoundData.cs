@@ -4,7 +4,6 @@
 /// </summary>
 public class RoundData
 {
-	public GameMode gameMode;
 	public int score;
 	public int resourceLeft;
 }

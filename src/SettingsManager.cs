@@ -101,15 +101,7 @@ public class SettingsManager : Singleton<SettingsManager>
 
 		if (PlayerPrefs.HasKey(CustomBackgroundKey + "_r"))
 		{
-			// As the designer does: the background is also the colorblind colour and the icon
-			// colour on every dot.
-			Color background = StoredColor(CustomBackgroundKey);
-			custom.backgroundColor = background;
-			custom.backgroundColorblindColor = background;
-			foreach (DotColorEntry entry in colors)
-			{
-				entry.colorblindIconColor = background;
-			}
+			custom.backgroundColor = StoredColor(CustomBackgroundKey);
 		}
 	}
 

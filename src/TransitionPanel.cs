@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using SimpleJSON;
 
 /// <summary>
@@ -86,7 +85,7 @@ public class TransitionPanel : Panel
 
 	public void OpenChallenges()
 	{
-		AnimatePanelDisappear(Singleton<ApplicationManager>.Instance.LoadChallenges);
+		AnimatePanelDisappear(Singleton<ApplicationManager>.Instance.LoadTrophies);
 	}
 
 	public void OpenMainMenu()
@@ -102,11 +101,6 @@ public class TransitionPanel : Panel
 	public void OpenStore()
 	{
 		AnimatePanelDisappear(Singleton<ApplicationManager>.Instance.LoadStore);
-	}
-
-	public void OpenTrophies()
-	{
-		AnimatePanelDisappear(Singleton<ApplicationManager>.Instance.LoadTrophies);
 	}
 
 	/// <summary>

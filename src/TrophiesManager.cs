@@ -39,11 +39,6 @@ public class TrophiesManager : Singleton<TrophiesManager>
 		}
 	}
 
-	public Trophy TrophyNamed(string name)
-	{
-		return trophyList.FirstOrDefault(trophy => trophy.name == name);
-	}
-
 	public void RecordPowerupUsed(PowerupType type)
 	{
 		switch (type)

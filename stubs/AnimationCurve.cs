@@ -13,7 +13,7 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys ?? new Keyframe[0];
+            this.keys = keys;
         }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
@@ -22,15 +22,8 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
         }
 
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
         public float Evaluate(float time)
         {
-            if (keys.Length == 0)
-                return 0f;
             if (time <= keys[0].time)
                 return keys[0].value;
             Keyframe last = keys[keys.Length - 1];
@@ -43,8 +36,6 @@ namespace UnityEngine
             Keyframe k0 = keys[i - 1];
             Keyframe k1 = keys[i];
             float dt = k1.time - k0.time;
-            if (dt <= 0f)
-                return k1.value;
             float s = (time - k0.time) / dt;
             float s2 = s * s;
             float s3 = s2 * s;

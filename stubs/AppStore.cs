@@ -11,42 +11,38 @@ namespace Store
         public string price; // null: no price given
     }
 
+    // Answers come half a second of game time later, as from a store far away.
     public static class AppStore
     {
-        const string UnpaidError = "Unable to reach the store.";
-
+        const float Delay = 0.5f;
         static bool paid;
         static string[] restorableProductIds = new string[0];
 
         public static void RequestProducts(string[] productIds, Action<StoreProduct[]> onSuccess, Action<string> onFailure)
         {
-            StoreProduct[] products = productIds.Select(id => new StoreProduct { productId = id, price = null }).ToArray();
-            Debug.Log("store: request products " + string.Join(", ", productIds) + " → " + products.Length + " products, no prices");
-            EngineHost.Later(() => onSuccess(products));
+            StoreProduct[] products = productIds.Select(id => new StoreProduct { productId = id }).ToArray();
+            EngineHost.Later(() => onSuccess(products), Delay);
         }
 
         public static void Purchase(string productId, Action<string> onSuccess, Action<string> onFailure)
         {
-            bool paidNow = paid;
-            Debug.Log("store: purchase " + productId + " → " + (paidNow ? "paid" : "unpaid"));
-            if (paidNow)
-                EngineHost.Later(() => onSuccess(productId));
+            if (paid)
+                EngineHost.Later(() => onSuccess(productId), Delay);
             else
-                EngineHost.Later(() => onFailure(UnpaidError));
+                EngineHost.Later(() => onFailure("Unable to reach the store."), Delay);
         }
 
         public static void RestorePurchases(Action<string[]> onSuccess, Action<string> onFailure)
         {
-            string[] restored = paid ? restorableProductIds.ToArray() : new string[0];
-            Debug.Log("store: restore → " + (restored.Length == 0 ? "nothing" : string.Join(", ", restored)));
-            EngineHost.Later(() => onSuccess(restored));
+            string[] restored = restorableProductIds;
+            EngineHost.Later(() => onSuccess(restored), Delay);
         }
 
         // Only tests call this: purchases then succeed and a restore returns these ids.
         public static void PayForTest(params string[] restorableProductIds)
         {
             paid = true;
-            AppStore.restorableProductIds = restorableProductIds ?? new string[0];
+            AppStore.restorableProductIds = restorableProductIds;
         }
 
         // Called by EngineHost.Reset: back to unpaid.

@@ -6,9 +6,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXPlayer,
-        WindowsPlayer,
-        IPhonePlayer,
         Android,
         LinuxPlayer
     }
@@ -43,10 +40,7 @@ namespace UnityEngine
         // Writes a blank PNG of the screen's size at once (there is no drawing).
         public static void CaptureScreenshot(string filename)
         {
-            string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
-            File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
         }
-
-        public static void Quit() { EngineHost.Log("application quit"); }
     }
 }

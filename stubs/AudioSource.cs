@@ -4,18 +4,6 @@ namespace UnityEngine
     // Playing prints `sound: NAME` through the log.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-
-        public void Play()
-        {
-            if (clip != null)
-                Debug.Log("sound: " + clip.name);
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            if (clip != null)
-                Debug.Log("sound: " + clip.name);
-        }
+        public void PlayOneShot(AudioClip clip) { Debug.Log("sound: " + clip.name); }
     }
 }

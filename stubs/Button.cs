@@ -1,23 +1,17 @@
 // Stand-in for the Unity engine's Button (UnityEngine.UI), written for this project's calls.
-using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Button : Selectable
+    public class Button : UIBehaviour
     {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
         // Made with the button, so listeners can be added before its Awake.
-        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public UnityEvent onClick { get; } = new UnityEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
+        // A button that is not interactable ignores clicks.
+        public bool interactable { get; set; } = true;
+
+        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
     }
 }

@@ -7,29 +7,14 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        internal GameObject m_GameObject;
         internal bool ended; // OnDestroy done
 
-        public GameObject gameObject
-        {
-            get { return m_GameObject; }
-            internal set { m_GameObject = value; }
-        }
-
-        public Transform transform { get { return m_GameObject.transform; } }
+        public GameObject gameObject { get; internal set; }
+        public Transform transform { get { return gameObject.transform; } }
         public Camera camera { get { return GetComponent<Camera>(); } }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
-        public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
     }
 
     public class Behaviour : Component
@@ -83,7 +68,5 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, frame = Time.frameCount });
         }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
     }
 }

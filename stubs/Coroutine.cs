@@ -1,15 +1,11 @@
-// Stand-in for the Unity engine's coroutines: YieldInstruction, Coroutine, WaitForSeconds (UnityEngine), written for this project's calls.
+// Stand-in for the Unity engine's coroutines: Coroutine, WaitForSeconds (UnityEngine), written for this project's calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
 
@@ -17,7 +13,7 @@ namespace UnityEngine
     }
 
     // A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested) and what it waits for.
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;

@@ -99,6 +99,6 @@ namespace UnityEngine
         public static IEnumerable<GameObject> SceneObjects() { return Engine.SceneObjects(); }
 
         // Runs the action at the start of the next Frame (for other stand-ins, such as the app store).
-        internal static void Later(Action action) { Engine.later.Add(action); }
+        internal static void Later(Action action, float seconds = 0) { Engine.later.Add((Time.time + seconds, action)); }
     }
 }

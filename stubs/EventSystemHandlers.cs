@@ -1,28 +1,9 @@
-// Stand-in for the Unity engine's pointer handler interfaces (UnityEngine.EventSystems), written for this project's calls.
+// Stand-in for the Unity engine's pointer handler interface (UnityEngine.EventSystems), written for this project's calls.
 namespace UnityEngine.EventSystems
 {
-    // The host calls these on an object's components for its pointer commands.
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerEnterHandler : IEventSystemHandler
+    // The host calls it on an object's components for its pointer commands.
+    public interface IPointerEnterHandler
     {
         void OnPointerEnter(PointerEventData eventData);
-    }
-
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
     }
 }

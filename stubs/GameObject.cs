@@ -7,9 +7,6 @@ namespace UnityEngine
 {
     public sealed class GameObject : Object
     {
-        private bool m_ActiveSelf = true;
-        private string m_Tag = "Untagged";
-        private Transform m_Transform;
         // The transform is always the first component.
         internal List<Component> components = new List<Component>();
         internal bool dontDestroyOnLoad;
@@ -23,37 +20,33 @@ namespace UnityEngine
             Engine.roots.Add(this);
         }
 
-        public Transform transform { get { return m_Transform; } }
+        public Transform transform { get; private set; }
         public Camera camera { get { return GetComponent<Camera>(); } }
 
-        public string tag
-        {
-            get { return m_Tag; }
-            set { m_Tag = value; }
-        }
+        public string tag { get; set; } = "Untagged";
 
-        public bool activeSelf { get { return m_ActiveSelf; } }
+        public bool activeSelf { get; private set; } = true;
 
         public bool activeInHierarchy
         {
             get
             {
-                if (!m_ActiveSelf) return false;
-                Transform parent = m_Transform.parentT;
+                if (!activeSelf) return false;
+                Transform parent = transform.parentT;
                 return (object)parent != null ? parent.gameObject.activeInHierarchy : !prefab;
             }
         }
 
         public void SetActive(bool value)
         {
-            if (value == m_ActiveSelf) return;
+            if (value == activeSelf) return;
             bool was = activeInHierarchy;
-            m_ActiveSelf = value;
+            activeSelf = value;
             Engine.ActiveChanged(this, was);
         }
 
         // Sets the flag without any life cycle (for prefabs, which are outside the scene).
-        internal void SetActiveSilently(bool value) { m_ActiveSelf = value; }
+        internal void SetActiveSilently(bool value) { activeSelf = value; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -63,20 +56,20 @@ namespace UnityEngine
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 Type need = req.m_Type0;
-                if (typeof(Component).IsAssignableFrom(need) && !need.IsAbstract && GetComponent(need) == null)
+                if (typeof(Component).IsAssignableFrom(need) && GetComponent(need) == null)
                     AddComponent(need);
             }
             if (typeof(Transform).IsAssignableFrom(type))
             {
-                if (type == typeof(RectTransform) && !(m_Transform is RectTransform))
+                if (type == typeof(RectTransform) && !(transform is RectTransform))
                 {
                     RectTransform rect = new RectTransform();
                     rect.gameObject = this;
-                    m_Transform.ReplaceWith(rect);
+                    transform.ReplaceWith(rect);
                     components[0] = rect;
-                    m_Transform = rect;
+                    transform = rect;
                 }
-                return m_Transform;
+                return transform;
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
@@ -88,7 +81,7 @@ namespace UnityEngine
         {
             c.gameObject = this;
             components.Add(c);
-            if (c is Transform) m_Transform = (Transform)c;
+            if (c is Transform) transform = (Transform)c;
         }
 
         public T GetComponent<T>()
@@ -122,12 +115,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
         // Calls the method of that name on every component that has one, whatever its access level;
         // an inactive object gets no messages.
         public void SendMessage(string methodName, object value = null)
@@ -153,7 +140,7 @@ namespace UnityEngine
         {
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject go in Engine.SceneObjects())
-                if (go.m_Tag == tag && go.activeInHierarchy) found.Add(go);
+                if (go.tag == tag && go.activeInHierarchy) found.Add(go);
             return found.ToArray();
         }
     }

@@ -6,6 +6,6 @@ namespace UnityEngine.UI
     // A UI element's colour; nothing is drawn.
     public abstract class Graphic : UIBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
+        public Color color { get; set; } = Color.white;
     }
 }

@@ -5,9 +5,6 @@ namespace UnityEngine.UI.Extensions
 {
     public class HorizontalScrollSnap : MonoBehaviour
     {
-        // How many pages the content has; pages are 0..pageCount-1.
-        public int pageCount = 1;
-
         // The page shown now; -1 while the content is lerped out.
         public int CurrentPage { get; private set; }
 
@@ -18,7 +15,7 @@ namespace UnityEngine.UI.Extensions
         public void LerpToPage(int page, float delay)
         {
             StopAllCoroutines();
-            StartCoroutine(MoveAfter(Mathf.Clamp(page, 0, pageCount - 1), delay));
+            StartCoroutine(MoveAfter(page, delay));
         }
 
         // Remembers the page it is on, then moves the content out after delay seconds.

@@ -11,20 +11,12 @@ namespace UnityEngine
     {
         private static Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
 
-        // Clones the whole object tree with its components; references into the original point at the clones.
+        // Clones a GameObject's whole tree with its components; references into the original point at the clones.
         internal static Object Instantiate(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = (Object)Shell(original, map);
-                CopyFields(original, copy, map);
-                copy.generation = Engine.generation;
-                return copy;
-            }
-
+            GameObject source = (GameObject)original;
             List<GameObject> tree = Engine.Tree(source);
             foreach (GameObject go in tree)
             {
@@ -51,7 +43,7 @@ namespace UnityEngine
             clone.transform.parentT = null;
             Engine.roots.Add(clone);
             if (clone.activeInHierarchy) Engine.Activate(clone);
-            return (Object)map[original];
+            return clone;
         }
 
         private static object Shell(object obj, Dictionary<object, object> map)

@@ -1,24 +1,13 @@
 // Stand-in for the Unity engine's Keyframe (UnityEngine), written for this project's calls.
-using System;
-
 namespace UnityEngine
 {
     // A key of an AnimationCurve: its value at a time, with the slopes going in and out.
-    [Serializable]
     public struct Keyframe
     {
         public float time;
         public float value;
         public float inTangent;
         public float outTangent;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-            inTangent = 0f;
-            outTangent = 0f;
-        }
 
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {

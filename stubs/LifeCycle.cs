@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop (UnityEngine): the scene's objects, the life-cycle messages, frames and scene loading.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -20,7 +21,7 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<Invocation> invokes = new List<Invocation>();
         internal static List<Object> destroyQueue = new List<Object>();
-        internal static List<Action> later = new List<Action>();
+        internal static List<(float due, Action action)> later = new List<(float, Action)>();
         internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string pendingLevel;
         internal static string loadedLevelName = "";
@@ -259,8 +260,8 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             Input.NextFrame();
 
-            Action[] actions = later.ToArray();
-            later.Clear();
+            Action[] actions = later.Where(l => l.due <= Time.time).Select(l => l.action).ToArray();
+            later.RemoveAll(l => l.due <= Time.time);
             foreach (Action a in actions)
             {
                 try { a(); }

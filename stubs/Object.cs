@@ -37,15 +37,13 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
 
         public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         // Marks the object's root to survive scene loads.
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if ((object)go == null) return;
+            GameObject go = (GameObject)target;
             while ((object)go.transform.parentT != null) go = go.transform.parentT.gameObject;
             go.dontDestroyOnLoad = true;
         }
@@ -56,17 +54,12 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        // Components (and GameObjects) of active scene objects only.
+        // Components of active scene objects only.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
             foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T) found.Add(go as T);
-                foreach (Component c in go.components)
-                    if (c is T && c.Alive) found.Add(c as T);
-            }
+                if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
             return found.ToArray();
         }
     }

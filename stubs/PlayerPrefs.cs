@@ -33,10 +33,10 @@ namespace UnityEngine
             store = File.Exists(path) ? JsonSerializer.Deserialize<Prefs>(File.ReadAllText(path)) : new Prefs();
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
             int value;
-            return Data.ints.TryGetValue(key, out value) ? value : defaultValue;
+            return Data.ints.TryGetValue(key, out value) ? value : 0;
         }
 
         public static float GetFloat(string key, float defaultValue = 0f)
@@ -45,10 +45,10 @@ namespace UnityEngine
             return Data.floats.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
             string value;
-            return Data.strings.TryGetValue(key, out value) ? value : defaultValue;
+            return Data.strings.TryGetValue(key, out value) ? value : "";
         }
 
         public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Save(); }
@@ -60,14 +60,11 @@ namespace UnityEngine
             return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
+        private static void Remove(string key)
         {
-            if (Remove(key)) Save();
-        }
-
-        private static bool Remove(string key)
-        {
-            return Data.ints.Remove(key) | Data.floats.Remove(key) | Data.strings.Remove(key);
+            Data.ints.Remove(key);
+            Data.floats.Remove(key);
+            Data.strings.Remove(key);
         }
 
         public static void Save()

@@ -4,6 +4,5 @@ namespace UnityEngine.EventSystems
     // What the pointer callbacks are given; nothing in the game reads it.
     public class PointerEventData
     {
-        public PointerEventData() { }
     }
 }

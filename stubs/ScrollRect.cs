@@ -3,9 +3,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    // Keeps its content; there is no scrolling without drawing.
+    // There is no scrolling without drawing.
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content { get; set; }
     }
 }

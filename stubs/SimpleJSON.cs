@@ -1,7 +1,5 @@
 // Stand-in for the SimpleJSON library (namespace SimpleJSON): a JSON node tree read with System.Text.Json.
-using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Text.Json;
 
 namespace SimpleJSON
@@ -25,14 +23,9 @@ namespace SimpleJSON
         }
     }
 
+    // A plain JSONNode is an absent key (or a JSON null): its Value is null and it equals null.
     public class JSONNode
     {
-        // An absent key (or a JSON null) is a node whose Value is null and that equals null.
-        internal static JSONNode Missing()
-        {
-            return new JSONNode();
-        }
-
         internal static JSONNode FromElement(JsonElement element)
         {
             switch (element.ValueKind)
@@ -50,66 +43,23 @@ namespace SimpleJSON
                 case JsonValueKind.String:
                     return new JSONData(element.GetString());
                 case JsonValueKind.Null:
-                    return Missing();
+                    return new JSONNode();
                 default: // numbers keep their text; true/false
                     return new JSONData(element.GetRawText());
             }
         }
 
-        public virtual JSONNode this[string key]
-        {
-            get { return Missing(); }
-        }
+        public virtual JSONNode this[string key] { get { return new JSONNode(); } }
+        public virtual JSONNode this[int index] { get { return new JSONNode(); } }
+        public virtual int Count { get { return 0; } }
+        public virtual string Value { get { return null; } }
 
-        public virtual JSONNode this[int index]
-        {
-            get { return Missing(); }
-        }
+        public bool AsBool { get { bool v; return bool.TryParse(Value, out v) && v; } }
+        public JSONArray AsArray { get { return this as JSONArray; } }
 
-        public virtual int Count
-        {
-            get { return 0; }
-        }
+        bool IsMissing { get { return GetType() == typeof(JSONNode); } }
 
-        public virtual string Value
-        {
-            get { return null; }
-        }
-
-        public bool AsBool
-        {
-            get { bool v; return bool.TryParse(Value, out v) && v; }
-        }
-
-        public int AsInt
-        {
-            get { int v; return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
-        }
-
-        public float AsFloat
-        {
-            get { float v; return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0f; }
-        }
-
-        public JSONArray AsArray
-        {
-            get { return this as JSONArray; }
-        }
-
-        public JSONClass AsObject
-        {
-            get { return this as JSONClass; }
-        }
-
-        bool IsMissing
-        {
-            get { return GetType() == typeof(JSONNode); }
-        }
-
-        public static implicit operator string(JSONNode node)
-        {
-            return ReferenceEquals(node, null) ? null : node.Value;
-        }
+        public static implicit operator string(JSONNode node) { return ReferenceEquals(node, null) ? null : node.Value; }
 
         public static bool operator ==(JSONNode a, object b)
         {
@@ -120,20 +70,9 @@ namespace SimpleJSON
             return ReferenceEquals(a, b);
         }
 
-        public static bool operator !=(JSONNode a, object b)
-        {
-            return !(a == b);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return this == obj;
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
+        public static bool operator !=(JSONNode a, object b) { return !(a == b); }
+        public override bool Equals(object obj) { return this == obj; }
+        public override int GetHashCode() { return base.GetHashCode(); }
     }
 
     // A string, number or boolean; Value is its text (a number's as written).
@@ -141,64 +80,26 @@ namespace SimpleJSON
     {
         readonly string value;
 
-        internal JSONData(string value)
-        {
-            this.value = value;
-        }
+        internal JSONData(string value) { this.value = value; }
 
-        public override string Value
-        {
-            get { return value; }
-        }
+        public override string Value { get { return value; } }
     }
 
     public class JSONClass : JSONNode
     {
         internal readonly Dictionary<string, JSONNode> children = new Dictionary<string, JSONNode>();
 
-        public override JSONNode this[string key]
-        {
-            get { JSONNode node; return children.TryGetValue(key, out node) ? node : Missing(); }
-        }
-
-        public override int Count
-        {
-            get { return children.Count; }
-        }
-
-        public override string Value
-        {
-            get { return ""; }
-        }
+        public override JSONNode this[string key] { get { JSONNode node; return children.TryGetValue(key, out node) ? node : new JSONNode(); } }
+        public override int Count { get { return children.Count; } }
     }
 
-    public class JSONArray : JSONNode, IEnumerable
+    public class JSONArray : JSONNode
     {
         internal readonly List<JSONNode> items = new List<JSONNode>();
 
-        public override JSONNode this[int index]
-        {
-            get { return index >= 0 && index < items.Count ? items[index] : Missing(); }
-        }
+        public override JSONNode this[int index] { get { return index >= 0 && index < items.Count ? items[index] : new JSONNode(); } }
+        public override int Count { get { return items.Count; } }
 
-        public override int Count
-        {
-            get { return items.Count; }
-        }
-
-        public override string Value
-        {
-            get { return ""; }
-        }
-
-        public IEnumerator<JSONNode> GetEnumerator()
-        {
-            return items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
+        public IEnumerator<JSONNode> GetEnumerator() { return items.GetEnumerator(); }
     }
 }

@@ -2,9 +2,9 @@
 namespace UnityEngine.UI
 {
     // A label's string and size; the host's `screen` command reads the string.
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
-        public virtual string text { get; set; } = "";
+        public string text { get; set; } = "";
 
         public int fontSize { get; set; } = 14;
     }

@@ -34,7 +34,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButton(int button) { return button == 0 && held; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && frameHeld && !lastFrameHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !frameHeld && lastFrameHeld; }
 
         internal static void Set(Vector3 position, bool isHeld)

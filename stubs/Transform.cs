@@ -8,35 +8,23 @@ namespace UnityEngine
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
-        private Vector3 m_LocalPosition;
-        private Vector3 m_LocalScale = Vector3.one;
-
-        public Vector3 localPosition
-        {
-            get { return m_LocalPosition; }
-            set { m_LocalPosition = value; }
-        }
-
-        public Vector3 localScale
-        {
-            get { return m_LocalScale; }
-            set { m_LocalScale = value; }
-        }
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
 
         internal Vector3 lossyScale
         {
-            get { return (object)parentT == null ? m_LocalScale : Vector3.Scale(parentT.lossyScale, m_LocalScale); }
+            get { return (object)parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
         }
 
         // World position: the parent's position plus the local position scaled by the parent's world scale.
         public Vector3 position
         {
-            get { return (object)parentT == null ? m_LocalPosition : parentT.position + Vector3.Scale(parentT.lossyScale, m_LocalPosition); }
+            get { return (object)parentT == null ? localPosition : parentT.position + Vector3.Scale(parentT.lossyScale, localPosition); }
             set
             {
-                if ((object)parentT == null) { m_LocalPosition = value; return; }
+                if ((object)parentT == null) { localPosition = value; return; }
                 Vector3 s = parentT.lossyScale, d = value - parentT.position;
-                m_LocalPosition = new Vector3(Divide(d.x, s.x), Divide(d.y, s.y), Divide(d.z, s.z));
+                localPosition = new Vector3(Divide(d.x, s.x), Divide(d.y, s.y), Divide(d.z, s.z));
             }
         }
 
@@ -67,14 +55,6 @@ namespace UnityEngine
             parentT = newParent;
             if ((object)newParent != null) newParent.children.Add(this); else Engine.roots.Add(go);
             Engine.ActiveChanged(go, was);
-        }
-
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-
-        public int GetSiblingIndex()
-        {
-            return (object)parentT != null ? parentT.children.IndexOf(this) : Engine.roots.IndexOf(gameObject);
         }
 
         public void SetAsFirstSibling() { MoveSibling(true); }
@@ -110,8 +90,8 @@ namespace UnityEngine
         // Puts a RectTransform in this one's place: same values, parent, sibling index and children.
         internal void ReplaceWith(RectTransform rect)
         {
-            rect.m_LocalPosition = m_LocalPosition;
-            rect.m_LocalScale = m_LocalScale;
+            rect.localPosition = localPosition;
+            rect.localScale = localScale;
             rect.parentT = parentT;
             if ((object)parentT != null) parentT.children[parentT.children.IndexOf(this)] = rect;
             rect.children = children;
@@ -122,13 +102,12 @@ namespace UnityEngine
         }
     }
 
-    // anchoredPosition is kept equal to the local position's x and y; rect comes from sizeDelta and pivot.
+    // anchoredPosition is kept equal to the local position's x and y; rect is sizeDelta about a centre pivot.
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -138,11 +117,7 @@ namespace UnityEngine
 
         public Rect rect
         {
-            get
-            {
-                Vector2 size = sizeDelta, p = pivot;
-                return new Rect(-size.x * p.x, -size.y * p.y, size.x, size.y);
-            }
+            get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); }
         }
 
         // Bottom-left, top-left, top-right, bottom-right, in world space.

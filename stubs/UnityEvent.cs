@@ -23,11 +23,6 @@ namespace UnityEngine.Events
             listeners.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         // Calls the listeners in the order they were added; a listener added or removed during the
         // call takes effect from the next one.
         public void Invoke()

@@ -4,9 +4,9 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-    public enum LineType { Continuous, Discrete }
+    public enum LineType { Continuous }
 
-    public enum Joins { Weld, None }
+    public enum Joins { Weld }
 
     public class VectorLine
     {
@@ -28,9 +28,6 @@ namespace Vectrosity
         {
         }
 
-        public void Draw()
-        {
-            // Nothing is drawn here: the line is kept as data (points2, lineWidth, color) only.
-        }
+        public void Draw() { }
     }
 }

@@ -48,8 +48,6 @@ namespace UnityEngine
             });
         }
 
-        public bool isDone { get { return task.IsCompleted; } }
-
         // null on success.
         public string error { get { Finish(); return m_Error; } }
 

@@ -7,7 +7,7 @@ public class EndlessTests : GameTest
     public void EndlessBehindThePurchaseCountsChainsIntoStatsKeptBetweenRuns()
     {
         Boot();
-        Run("click Endless Tab", "click Play Endless Button");
+        Run("click Endless Tab", "click Play Endless Button", "wait 1");
         Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
         Assert.Contains("Buy Endless Button", Screen());
 

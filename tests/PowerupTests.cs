@@ -131,7 +131,7 @@ public class PowerupTests : GameTest
         Assert.Contains("Plus Five: +5", screen);
         Assert.DoesNotContain("Dot Bundle Offer Dialog", screen);
 
-        Run("click Buy Powerup Button");
+        Run("click Buy Powerup Button", "wait 1");
         Assert.Equal((100, 5), (Player.DotBalance, Player.PowerupsLeft(PowerupType.Expander)));
         Assert.Contains("Dot Bundle Offer Dialog Text: Get more dots.", Screen());
     }

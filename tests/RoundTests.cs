@@ -47,7 +47,7 @@ public class RoundTests : GameTest
 
         Assert.Equal(ApplicationManager.PostgameScene, Application.loadedLevelName);
         RoundData round = Singleton<ApplicationManager>.Instance.LastRoundData;
-        Assert.Equal((GameMode.Moves, 60, 0), (round.gameMode, round.score, round.resourceLeft));
+        Assert.Equal((60, 0), (round.score, round.resourceLeft));
         Assert.Equal(60, Player.Load().HighscoreForGameMode(GameMode.Moves));
         var trophies = Singleton<TrophiesManager>.Instance;
         string screen = Screen();

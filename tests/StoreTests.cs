@@ -21,20 +21,20 @@ public class StoreTests : GameTest
         Assert.Contains("DotDoubler Button Label: Purchase", store);
         Assert.DoesNotContain(EngineHost.SceneObjects(), go => go.name == "Free Dots Offer" && go.activeSelf);
 
-        Find<Button>("Buy SmallDotBundle Button").onClick.Invoke();
+        Run("click Buy SmallDotBundle Button");
         Assert.Contains("SmallDotBundle Price: Buying...", Screen());
         Assert.False(Find<Button>("Buy MediumDotBundle Button").interactable);
-        host.Frames(10);
+        Run("wait 1");
         string failed = Screen();
         Assert.Contains("Store Error Title: Unable to Reach Store", failed);
         Assert.DoesNotContain("Loading...", failed);
         Assert.Contains("Dot Balance: 0", failed);
         Assert.True(Find<Button>("Buy SmallDotBundle Button").interactable);
 
-        Run("click Store Error Close Button", "wait 1", "click Restore Button");
+        Run("click Store Error Close Button", "wait 1", "click Restore Button", "wait 1");
         Assert.Contains("Your purchases were restored.", Screen());
         Run("click Restore Success Button", "click Store Back Button", "wait 1");
-        Run("click Endless Tab", "click Play Endless Button", "click Buy Endless Button");
+        Run("click Endless Tab", "click Play Endless Button", "wait 1", "click Buy Endless Button", "wait 1");
         Assert.Contains("Endless Error Title: Unable to Reach Store", Screen());
         Assert.Equal(0, Player.DotBalance);
         Assert.False(Owns(PurchaseType.EndlessMode) || Owns(PurchaseType.DotDoubler) || Owns(PurchaseType.DesignerMode));
@@ -45,11 +45,11 @@ public class StoreTests : GameTest
     {
         Boot();
         AppStore.PayForTest();
-        Run("click Store Button", "click Buy MediumDotBundle Button");
+        Run("click Store Button", "click Buy MediumDotBundle Button", "wait 1");
         Assert.Equal(5000, Player.DotBalance);
         Assert.Contains("Dot Balance: 5,000", Screen());
 
-        Run("wait 1", "click DotDoubler Button", "click Buy DotDoubler Button", "wait 1");
+        Run("wait 1", "click DotDoubler Button", "wait 1", "click Buy DotDoubler Button", "wait 1");
         Assert.True(Owns(PurchaseType.DotDoubler));
         Assert.Contains("DotDoubler Button Label: Enabled", Screen());
         Assert.False(Find<Button>("DotDoubler Button").interactable);
@@ -60,7 +60,7 @@ public class StoreTests : GameTest
     {
         Boot();
         AppStore.PayForTest();
-        Run("click Store Button", "click DesignerMode Button", "click Buy DesignerMode Button", "wait 1");
+        Run("click Store Button", "click DesignerMode Button", "wait 1", "click Buy DesignerMode Button", "wait 1");
         Assert.True(Owns(PurchaseType.DesignerMode));
         Assert.Equal(ApplicationManager.CustomizeScene, Application.loadedLevelName);
         Assert.Equal(ThemeType.Custom, Singleton<SettingsManager>.Instance.CurrentThemeType);
@@ -75,7 +75,7 @@ public class StoreTests : GameTest
     public void AlreadyOwnedShowsTheRestoreHint()
     {
         Boot();
-        Run("click Store Button", "click DotDoubler Button");
+        Run("click Store Button", "click DotDoubler Button", "wait 1");
         typeof(PurchaseButton).GetMethod("HandleFailedPurchase", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(Find<PurchaseButton>("Buy DotDoubler Button"), new object[] { "Item Already Owned" });
         host.Frames(10);
@@ -89,7 +89,7 @@ public class StoreTests : GameTest
     {
         Boot();
         AppStore.PayForTest("com.game.dotdoubler", "com.game.endlessmode");
-        Run("click Store Button", "click Restore Button");
+        Run("click Store Button", "click Restore Button", "wait 1");
         Assert.Contains("Your purchases were restored.", Screen());
         Assert.True(Owns(PurchaseType.DotDoubler) && Owns(PurchaseType.EndlessMode));
         Assert.False(Owns(PurchaseType.DesignerMode));
@@ -98,12 +98,12 @@ public class StoreTests : GameTest
 
     [Theory]
     [InlineData("click Buy Endless Button")]
-    [InlineData("click Restore Endless Button", "click Restore Success Button")]
+    [InlineData("click Restore Endless Button", "wait 1", "click Restore Success Button")]
     public void CompletedEndlessPurchaseOrRestoreOpensTheEndlessGame(params string[] buy)
     {
         Boot();
         AppStore.PayForTest("com.game.endlessmode");
-        Run("click Endless Tab", "click Play Endless Button");
+        Run("click Endless Tab", "click Play Endless Button", "wait 1");
         Run(buy.Concat(new[] { "wait 1" }).ToArray());
         Assert.True(Owns(PurchaseType.EndlessMode));
         Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);

@@ -29,7 +29,7 @@ public class ThemeTests : GameTest
         string themes = Screen();
         Assert.Contains("Theme Winter Label: WINTER — 2,500 dots", themes);
         Assert.Contains("Theme Midnight Label: MIDNIGHT - $1.99", themes);
-        Run("click Theme Classic Button", "click Theme Winter Button");
+        Run("click Theme Classic Button", "click Theme Winter Button", "wait 1");
         Assert.Contains("Buy Theme With Dots Label: 2,500 dots", Screen());
         Run("click Buy Theme With Dots Button");
         Assert.Contains("Enjoy your new theme.", Screen());
@@ -54,9 +54,9 @@ public class ThemeTests : GameTest
     {
         SavePlayer(p => p.AdjustDotBalanceBy(100));
         Boot();
-        Run("click Themes Button", "click Theme Winter Button", "click Buy Theme With Dots Button");
+        Run("click Themes Button", "click Theme Winter Button", "wait 1", "click Buy Theme With Dots Button", "wait 1");
         Assert.Contains("Small Dot Bundle Label: 1,000 dots", Screen());
-        Run("click Dot Bundle Offer Close Button", "click Theme Purchase Close Button", "wait 1", "click Theme Midnight Button");
+        Run("click Dot Bundle Offer Close Button", "click Theme Purchase Close Button", "wait 1", "click Theme Midnight Button", "wait 1");
         Assert.Contains("Dot Bundle Error Title: Unable to Reach Store", Screen());
         Assert.Equal(100, Player.DotBalance);
         Assert.False(Player.OwnsProduct(PurchaseType.WinterTheme) || Player.OwnsProduct(PurchaseType.MidnightTheme));
@@ -69,12 +69,12 @@ public class ThemeTests : GameTest
         SavePlayer(p => p.AdjustDotBalanceBy(100));
         Boot();
         AppStore.PayForTest();
-        Run("click Themes Button", "click Theme Winter Button", "click Theme Purchase Close Button", "wait 1", "click Theme Midnight Button");
+        Run("click Themes Button", "click Theme Winter Button", "wait 1", "click Theme Purchase Close Button", "wait 1", "click Theme Midnight Button", "wait 1");
         Assert.True(Player.OwnsProduct(PurchaseType.MidnightTheme));
         Assert.False(Player.OwnsProduct(PurchaseType.WinterTheme));
         Assert.NotEqual(ThemeType.Winter, Settings.CurrentThemeType);
 
-        Run("click Dot Bundle Loading Close Button", "wait 1", "click Theme Winter Button", "click Buy Theme With Money Button");
+        Run("click Dot Bundle Loading Close Button", "wait 1", "click Theme Winter Button", "wait 1", "click Buy Theme With Money Button", "wait 1");
         Assert.True(Player.OwnsProduct(PurchaseType.WinterTheme));
         Assert.Equal(ThemeType.Winter, Settings.CurrentThemeType);
         Assert.Equal(100, Player.DotBalance);

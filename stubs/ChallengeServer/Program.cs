@@ -1,6 +1,5 @@
 // Stand-in for the game's challenge server: serves files from a folder on 127.0.0.1 and prints each request.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -23,10 +22,7 @@ public class ChallengeServer
         Task.Run(Serve);
     }
 
-    public void Stop()
-    {
-        listener.Close();
-    }
+    public void Stop() { listener.Close(); }
 
     async Task Serve()
     {
@@ -57,25 +53,15 @@ public class ChallengeServer
         HttpListenerRequest request = context.Request;
         HttpListenerResponse response = context.Response;
         string path = Uri.UnescapeDataString(request.Url.AbsolutePath);
-        List<string> fields = new List<string>();
-        if (request.HasEntityBody && (request.ContentType ?? "").StartsWith("application/x-www-form-urlencoded"))
-        {
-            string body;
-            using (StreamReader reader = new StreamReader(request.InputStream, request.ContentEncoding))
-                body = reader.ReadToEnd();
-            foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] parts = pair.Split('=', 2);
-                fields.Add(WebUtility.UrlDecode(parts[0]) + "=" + (parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : ""));
-            }
-        }
+        // Form fields: '&' becomes ', ' before decoding, so an encoded '&' stays in its value.
+        string fields = "";
+        if (request.HasEntityBody)
+            fields = " {" + WebUtility.UrlDecode(new StreamReader(request.InputStream).ReadToEnd().Replace("&", ", ")) + "}";
 
         string file = Path.GetFullPath(Path.Combine(root, path.TrimStart('/')));
         if (file.StartsWith(root + Path.DirectorySeparatorChar) && File.Exists(file))
         {
             byte[] bytes = File.ReadAllBytes(file);
-            response.StatusCode = 200;
-            response.ContentType = ContentTypeFor(file);
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
         }
@@ -83,18 +69,8 @@ public class ChallengeServer
         {
             response.StatusCode = 404;
         }
-        Log(request.HttpMethod + " " + path + (fields.Count > 0 ? " {" + string.Join(", ", fields) + "}" : "") + " → " + response.StatusCode);
+        Log(request.HttpMethod + " " + path + fields + " → " + response.StatusCode);
         response.Close();
-    }
-
-    static string ContentTypeFor(string file)
-    {
-        switch (Path.GetExtension(file).ToLowerInvariant())
-        {
-            case ".json": return "application/json";
-            case ".png": return "image/png";
-            default: return "application/octet-stream";
-        }
     }
 }
 
@@ -116,9 +92,7 @@ public static class Program
             return 2;
         }
 
-        ChallengeServer server = new ChallengeServer();
-        server.Log = line => { Console.WriteLine(line); Console.Out.Flush(); };
-        server.Start(root, port);
+        new ChallengeServer().Start(root, port);
         Thread.Sleep(Timeout.Infinite);
         return 0;
     }
