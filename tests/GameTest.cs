@@ -32,6 +32,18 @@ public abstract class GameTest : IDisposable
         return host = GameHost.Boot(androidDataFile);
     }
 
+    /// <summary>Boots and opens a round of the mode from the main menu.</summary>
+    protected void Play(string mode)
+    {
+        Boot();
+        Run("click " + mode + " Tab", "click Play " + mode + " Button");
+    }
+
+    protected static Dot At(int col, int row)
+    {
+        return Board.Instance.DotAtPosition(col, row);
+    }
+
     /// <summary>A saved player in the game's own save format, as an earlier run left it.</summary>
     protected void SavePlayer(Action<Player> change)
     {

@@ -8,11 +8,6 @@ public class PauseTests : GameTest
 
     private static Color DotColor { get { return Board.Instance.DotAtPosition(0, 0).GetComponent<Image>().color; } }
 
-    private void Play(string mode)
-    {
-        Boot();
-        Run("click " + mode + " Tab", "click Play " + mode + " Button");
-    }
 
     // Two blue dots side by side, joined: two points and one move.
     private void ScoreTwo()

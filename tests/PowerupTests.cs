@@ -7,7 +7,6 @@ public class PowerupTests : GameTest
 {
     private static GameStateManager Round { get { return Singleton<GameStateManager>.Instance; } }
 
-    private static Dot At(int col, int row) { return Board.Instance.DotAtPosition(col, row); }
 
     private static int Overlays { get { return Object.FindObjectsOfType<DotOverlay>().Length; } }
 
@@ -23,11 +22,6 @@ public class PowerupTests : GameTest
         return red;
     }
 
-    private void Play(string mode)
-    {
-        Boot();
-        Run("click " + mode + " Tab", "click Play " + mode + " Button");
-    }
 
     [Fact]
     public void TimeStopAddsFiveMovesOnceAGame()

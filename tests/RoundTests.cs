@@ -5,7 +5,6 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-    private static Dot At(int col, int row) { return Board.Instance.DotAtPosition(col, row); }
 
     private static void Lay(DotType type, params int[] cells)
     {
@@ -22,11 +21,6 @@ public class RoundTests : GameTest
         return dots;
     }
 
-    private void Play(string mode)
-    {
-        Boot();
-        Run("click " + mode + " Tab", "click Play " + mode + " Button");
-    }
 
     [Fact]
     public void MovesRoundPlaysOutToPostgameSavingRoundAndHighScore()
