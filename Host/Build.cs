@@ -115,6 +115,15 @@ public static class Build
         return a;
     }
 
+    // A position animator that starts onscreen, with the object already there.
+    public static UITransitionPositionAnimator OnscreenAnimator(GameObject go, Vector2 onscreen, Vector2 offscreen)
+    {
+        var animator = Animator<UITransitionPositionAnimator>(go, onscreen, offscreen);
+        animator.startsOnscreen = true;
+        go.GetComponent<RectTransform>().anchoredPosition = onscreen;
+        return animator;
+    }
+
     // A child TransitionPanel that slides between the centre and offscreen.
     public static T Panel<T>(GameObject parent, string name, Vector2 offscreen) where T : TransitionPanel
     {

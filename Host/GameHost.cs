@@ -88,7 +88,7 @@ public class GameHost
     // NAME, or NAME#N for the Nth active object of that name in hierarchy order.
     private static GameObject Find(string name)
     {
-        int n = 1;
+        int n;
         int hash = name.LastIndexOf('#');
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n))
             name = name.Substring(0, hash);

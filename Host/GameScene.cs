@@ -37,17 +37,10 @@ public static class GameScene
         return panel;
     }
 
-    private static UITransitionPositionAnimator OnscreenAnimator(GameObject go, Vector2 onscreen, Vector2 offscreen)
-    {
-        var animator = Build.Animator<UITransitionPositionAnimator>(go, onscreen, offscreen);
-        animator.startsOnscreen = true;
-        go.GetComponent<RectTransform>().anchoredPosition = onscreen;
-        return animator;
-    }
-
     private static void Make()
     {
         Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
+        GameMode mode = Singleton<ApplicationManager>.Instance.CurrentGameMode;
 
         // The world: background, game state and the board at the origin.
         var world = Build.Root("Game");
@@ -55,7 +48,7 @@ public static class GameScene
         Build.Add<GameStateManager>(Build.Child(world, "Game State"));
         var board = Build.Add<Board>(Build.Child(world, "Board"));
         board.dotPrefab = dotPrefab;
-        OnscreenAnimator(board.gameObject, Vector2.zero, new Vector2(0, -20));
+        Build.OnscreenAnimator(board.gameObject, Vector2.zero, new Vector2(0, -20));
         board.connectionLine = Build.Add<DotConnectionLine>(Build.Child(world, "Connection Line"));
         board.connectionLine.sceneCamera = camera;
         board.connectionLine.lineWidthRatio = 0.02f;
@@ -77,7 +70,7 @@ public static class GameScene
         ui.canvas = canvas.GetComponent<Canvas>();
         float top = Build.CanvasHeight / 2f - 60;
         var topBar = Build.Child(u, "Top Bar");
-        ui.topBarPositionAnimator = OnscreenAnimator(topBar, new Vector2(0, top), new Vector2(0, top + 200));
+        ui.topBarPositionAnimator = Build.OnscreenAnimator(topBar, new Vector2(0, top), new Vector2(0, top + 200));
 
         ui.resourceButton = Build.Button(topBar, "Resource Button", ui.UnhighlightResourceButton);
         var r = ui.resourceButton.gameObject;
@@ -117,10 +110,10 @@ public static class GameScene
         for (int i = 0; i < types.Length; i++)
         {
             // An endless round has no moves or clock to add to (GameUIPanel.TimeStop reads the round's resource).
-            if (types[i] == PowerupType.TimeStop && Singleton<ApplicationManager>.Instance.CurrentGameMode == GameMode.Endless)
+            if (types[i] == PowerupType.TimeStop && mode == GameMode.Endless)
                 continue;
             string name = types[i].ToString();
-            PowerupInfo info = Singleton<PowerupManager>.Instance.GetPowerupInfo(types[i], Singleton<ApplicationManager>.Instance.CurrentGameMode);
+            PowerupInfo info = Singleton<PowerupManager>.Instance.GetPowerupInfo(types[i], mode);
             var button = Build.Button(u, name + " Button");
             var powerup = Build.Add<PowerupButton>(button.gameObject);
             powerup.powerupType = types[i];
@@ -149,7 +142,7 @@ public static class GameScene
         pause.gameUIPanel = ui;
         ui.swipeToClosePausePanel = Build.SwipeToClose(pause, Build.Button(p, "Resume Button", ui.TogglePauseUI, "Resume"), false);
         // An endless game has no round to start again (GameUIPanel.Restart reads the round's resource).
-        if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
+        if (mode != GameMode.Endless)
             Build.Button(p, "Restart Button", ui.Restart, "Restart");
         Build.Button(p, "Exit Button", ui.ExitToMenu, "Exit");
         Build.Button(p, "Settings Button", ui.OpenSettings, "Settings");

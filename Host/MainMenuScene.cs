@@ -4,8 +4,7 @@ using UnityEngine;
 // mode's purchase and restore panels, the dot balance, and the ways to the other screens.
 public static class MainMenuScene
 {
-    private static readonly string[] Modes = { "Timed", "Moves", "Endless" };
-    private static readonly GameMode[] GameModes = { GameMode.Timed, GameMode.Moves, GameMode.Endless };
+    private static readonly GameMode[] Modes = { GameMode.Timed, GameMode.Moves, GameMode.Endless };
     private static readonly string[] Explanations =
     {
         "Connect as many dots as you can in 60 seconds.",
@@ -37,23 +36,25 @@ public static class MainMenuScene
         tabs.toggles = new CustomToggle[Modes.Length];
         for (int i = 0; i < Modes.Length; i++)
         {
-            var tab = Build.Add<ModeTabToggle>(Build.SoundButton(tabs.gameObject, Modes[i] + " Tab", null, Modes[i]).gameObject);
+            string mode = Modes[i].ToString();
+            var tab = Build.Add<ModeTabToggle>(Build.SoundButton(tabs.gameObject, mode + " Tab", null, mode).gameObject);
             tab.startsOn = i == 0;
             tab.offColor = Color.grey;
-            tab.symbol = Build.Image(tab.gameObject, Modes[i] + " Tab Symbol");
-            tab.border = Build.Image(tab.gameObject, Modes[i] + " Tab Border");
+            tab.symbol = Build.Image(tab.gameObject, mode + " Tab Symbol");
+            tab.border = Build.Image(tab.gameObject, mode + " Tab Border");
             tabs.toggles[i] = tab;
         }
 
         var panels = new ModeExplanationPanel[Modes.Length];
         for (int i = 0; i < Modes.Length; i++)
         {
-            var panel = panels[i] = Build.Panel<ModeExplanationPanel>(m, Modes[i] + " Panel", new Vector2(Build.CanvasWidth, 0));
-            panel.gameMode = GameModes[i];
+            string mode = Modes[i].ToString();
+            var panel = panels[i] = Build.Panel<ModeExplanationPanel>(m, mode + " Panel", new Vector2(Build.CanvasWidth, 0));
+            panel.gameMode = Modes[i];
             panel.modeTabs = tabs;
             panel.tabIndex = i;
-            Build.Label(panel.gameObject, Modes[i] + " Explanation", Explanations[i]);
-            Build.SoundButton(panel.gameObject, "Play " + Modes[i] + " Button", panel.OpenGame, "Play");
+            Build.Label(panel.gameObject, mode + " Explanation", Explanations[i]);
+            Build.SoundButton(panel.gameObject, "Play " + mode + " Button", panel.OpenGame, "Play");
         }
 
         // The endless mode is sold: its play button shows the purchase panel until it is owned.

@@ -18,9 +18,7 @@ public static class PostgameScene
         panel.trophiesAchievedText = Build.Text(panel.gameObject, "Trophies Earned", "");
 
         var buttons = Build.Child(root, "Postgame Buttons");
-        var buttonsAnimator = Build.Animator<UITransitionPositionAnimator>(buttons, new Vector2(0, -300), new Vector2(0, -Build.CanvasHeight));
-        buttonsAnimator.startsOnscreen = true;
-        buttons.GetComponent<RectTransform>().anchoredPosition = buttonsAnimator.onscreenPosition;
+        var buttonsAnimator = Build.OnscreenAnimator(buttons, new Vector2(0, -300), new Vector2(0, -Build.CanvasHeight));
         Build.Button(buttons, "Play Again Button", () => Singleton<ApplicationManager>.Instance.LoadGame(Singleton<ApplicationManager>.Instance.CurrentGameMode), "Play Again");
         Build.Button(buttons, "Main Menu Button", Singleton<ApplicationManager>.Instance.LoadMainMenu, "Main Menu");
 

@@ -91,7 +91,7 @@ public class Board : MonoBehaviour
 	{
 		foreach (Dot dot in dots)
 		{
-			SetDotImageColor(dot, Color.Lerp(dot.Color, Color.white, 0.4f));
+			SetDotImageColor(dot, dot.Color.BlendedWithWhite(0.6f));
 		}
 	}
 
@@ -114,10 +114,7 @@ public class Board : MonoBehaviour
 
 	public void UngreyOutDots()
 	{
-		foreach (Dot dot in dots)
-		{
-			SetDotImageColor(dot, dot.Color);
-		}
+		UnhighlightAllDots();
 	}
 
 	private void HandleDotsCleared(object sender, DotsClearedEventArgs e)
@@ -126,7 +123,7 @@ public class Board : MonoBehaviour
 		if (e.containsSquare)
 		{
 			// A square clears its colour everywhere and whatever the loop encloses.
-			removed.AddRange(EnclosureTester.FindEnclosedDots(new List<Dot>(e.clearedDots)));
+			removed.AddRange(EnclosureTester.FindEnclosedDots(removed));
 			removed.AddRange(DotsOfType(e.clearedDots[0].Type));
 		}
 		RemoveDots(removed, e.containsSquare, true);

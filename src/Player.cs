@@ -142,8 +142,7 @@ public class Player
 	public void PurchasePowerupsWithDots(PowerupType type, int count, int cost)
 	{
 		dotBalance -= cost;
-		powerups[type] = PowerupsLeft(type) + count;
-		RaiseChanged();
+		AddPowerups(type, count);
 	}
 
 	public int HighscoreForGameMode(GameMode mode)

@@ -39,7 +39,7 @@ public class RisingFadingText : MonoBehaviour
 		{
 			float ratio = elapsed / RiseDuration;
 			transform.localPosition = startPosition + new Vector3(0f, RiseDistance * ratio, 0f);
-			text.color = new Color(startColor.r, startColor.g, startColor.b, startColor.a * (1f - ratio));
+			text.color = startColor.CopyWithAlpha(startColor.a * (1f - ratio));
 			yield return null;
 			elapsed += Time.deltaTime;
 		}

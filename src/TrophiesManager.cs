@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -34,8 +35,8 @@ public class TrophiesManager : Singleton<TrophiesManager>
 	{
 		get
 		{
-			Player player = Singleton<ApplicationManager>.Instance.CurrentPlayer;
-			return trophyList.Where(trophy => player.TrophySet.Contains(trophy)).ToArray();
+			HashSet<Trophy> earned = Singleton<ApplicationManager>.Instance.CurrentPlayer.TrophySet;
+			return trophyList.Where(earned.Contains).ToArray();
 		}
 	}
 

@@ -90,15 +90,14 @@ namespace UnityEngine
             {
                 IPointerEnterHandler handler = c as IPointerEnterHandler;
                 if (handler == null || !c.Alive || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
-                try { handler.OnPointerEnter(new PointerEventData()); }
-                catch (Exception ex) { Log("error: " + ex); }
+                Engine.Run(() => handler.OnPointerEnter(new PointerEventData()));
             }
         }
 
         // Every live scene object, inactive ones too: roots in creation order, each depth-first in sibling order.
         public static IEnumerable<GameObject> SceneObjects() { return Engine.SceneObjects(); }
 
-        // Runs the action at the start of the next Frame (for other stand-ins, such as the app store).
-        internal static void Later(Action action, float seconds = 0) { Engine.later.Add((Time.time + seconds, action)); }
+        // Runs the action at the start of the first Frame once that many seconds of game time have passed (for other stand-ins, such as the app store).
+        internal static void Later(Action action, float seconds) { Engine.later.Add((Time.time + seconds, action)); }
     }
 }

@@ -84,12 +84,7 @@ namespace UnityEngine
             if (c is Transform) transform = (Transform)c;
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in components)
-                if (c is T && c.Alive) return (T)(object)c;
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {

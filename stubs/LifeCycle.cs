@@ -101,17 +101,16 @@ namespace UnityEngine
             return found;
         }
 
-        // Calls the method; an exception is printed and the frame goes on, as in the engine.
+        // Runs the action; an exception is printed and the frame goes on, as in the engine.
+        internal static void Run(Action action)
+        {
+            try { action(); }
+            catch (Exception ex) { EngineHost.Log("error: " + ex); }
+        }
+
         internal static void Call(object target, MethodInfo method, object[] args)
         {
-            try
-            {
-                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-            }
-            catch (Exception ex)
-            {
-                EngineHost.Log("error: " + ex);
-            }
+            Run(() => method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null));
         }
 
         internal static void Send(object target, string message)
@@ -262,11 +261,7 @@ namespace UnityEngine
 
             Action[] actions = later.Where(l => l.due <= Time.time).Select(l => l.action).ToArray();
             later.RemoveAll(l => l.due <= Time.time);
-            foreach (Action a in actions)
-            {
-                try { a(); }
-                catch (Exception ex) { EngineHost.Log("error: " + ex); }
-            }
+            foreach (Action a in actions) Run(a);
 
             if (pendingLevel != null)
             {

@@ -95,8 +95,7 @@ public class ChallengeTests : GameTest, IDisposable
         Assert.Equal(GameMode.Moves, Singleton<ApplicationManager>.Instance.CurrentGameMode);
         Assert.Equal("Bob", (string)Singleton<ApplicationManager>.Instance.CurrentChallengeObject["sent_by"]["name"]);
         Assert.Equal(new[] { 6, 4 }, new[] { "Player 1 Avatar", "Player 2 Avatar" }.Select(n => ImageWidth(Find<Image>(n))));
-        Board.Instance.DotAtPosition(0, 0).Type = DotType.Red;
-        Board.Instance.DotAtPosition(1, 0).Type = DotType.Red;
+        Lay(DotType.Red, 0, 0, 1, 0);
         Run("drag 0,0 1,0");
         Assert.Equal("34", Find<Text>("Player 1 Score").text);
         Assert.Equal("2", Find<Text>("Player 2 Score").text);

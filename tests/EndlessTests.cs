@@ -6,16 +6,9 @@ public class EndlessTests : GameTest
     [Fact]
     public void EndlessBehindThePurchaseCountsChainsIntoStatsKeptBetweenRuns()
     {
-        Boot();
-        Run("click Endless Tab", "click Play Endless Button", "wait 1");
-        Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
-        Assert.Contains("Buy Endless Button", Screen());
-
         SavePlayer(p => p.ApplyNonconsumablePurchase(PurchaseType.EndlessMode, 0));
-        Boot();
-        Run("click Endless Tab", "click Play Endless Button");
-        Board.Instance.DotAtPosition(0, 0).Type = DotType.Green;
-        Board.Instance.DotAtPosition(0, 1).Type = DotType.Green;
+        Play("Endless");
+        Lay(DotType.Green, 0, 0, 0, 1);
         Run("drag 0,0 0,1");
         Assert.Equal((2, 1, 0), (Player.EndlessScore, Player.endlessMoves, Player.endlessSquaresMade));
         Assert.Contains("Score Value: 2", Screen());

@@ -39,9 +39,27 @@ public abstract class GameTest : IDisposable
         Run("click " + mode + " Tab", "click Play " + mode + " Button");
     }
 
+    protected static GameStateManager Round { get { return Singleton<GameStateManager>.Instance; } }
+
     protected static Dot At(int col, int row)
     {
         return Board.Instance.DotAtPosition(col, row);
+    }
+
+    /// <summary>Gives the dots at the cells (col, row, col, row, …) the type.</summary>
+    protected static void Lay(DotType type, params int[] cells)
+    {
+        for (int i = 0; i < cells.Length; i += 2)
+            At(cells[i], cells[i + 1]).Type = type;
+    }
+
+    protected static List<Dot> AllDots()
+    {
+        var dots = new List<Dot>();
+        for (int col = 0; col < 6; col++)
+            for (int row = 0; row < 6; row++)
+                dots.Add(At(col, row));
+        return dots;
     }
 
     /// <summary>A saved player in the game's own save format, as an earlier run left it.</summary>

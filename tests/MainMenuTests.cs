@@ -42,12 +42,13 @@ public class MainMenuTests : GameTest
         Assert.Equal(GameMode.Moves, Singleton<ApplicationManager>.Instance.CurrentGameMode);
         Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);
         Run("click Score Button", "click Exit Button", "wait 1");
-        foreach (string screen in new[] { "Store", "Themes", "Trophies", "Challenges" })
+        // The challenges button opens the trophies screen too (ChallengeTests).
+        foreach (string screen in new[] { "Store", "Themes", "Trophies" })
         {
             Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
             Run("click " + screen + " Button");
             Assert.NotEqual(ApplicationManager.MainMenuScene, Application.loadedLevelName);
-            Run("click " + (screen == "Challenges" ? "Trophies" : screen) + " Back Button", "wait 1");
+            Run("click " + screen + " Back Button", "wait 1");
         }
         Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
         Assert.Same(GameObject.Find("Camera").GetComponent<Camera>(), Object.FindObjectOfType<Canvas>().worldCamera);

@@ -4,16 +4,12 @@ using Xunit;
 
 public class PauseTests : GameTest
 {
-    private static GameStateManager Round { get { return Singleton<GameStateManager>.Instance; } }
-
-    private static Color DotColor { get { return Board.Instance.DotAtPosition(0, 0).GetComponent<Image>().color; } }
-
+    private static Color DotColor { get { return At(0, 0).GetComponent<Image>().color; } }
 
     // Two blue dots side by side, joined: two points and one move.
     private void ScoreTwo()
     {
-        Board.Instance.DotAtPosition(0, 0).Type = DotType.Blue;
-        Board.Instance.DotAtPosition(1, 0).Type = DotType.Blue;
+        Lay(DotType.Blue, 0, 0, 1, 0);
         Run("drag 0,0 1,0");
     }
 
@@ -34,7 +30,7 @@ public class PauseTests : GameTest
         screen = Screen();
         Assert.Contains("Pause Label: Pause", screen);
         Assert.DoesNotContain("Resume Button", screen);
-        Assert.Equal(Board.Instance.DotAtPosition(0, 0).Color, DotColor);
+        Assert.Equal(At(0, 0).Color, DotColor);
         Assert.Equal(left - 2, Round.ResourceLeft);
     }
 

@@ -5,23 +5,16 @@ using Xunit;
 
 public class PowerupTests : GameTest
 {
-    private static GameStateManager Round { get { return Singleton<GameStateManager>.Instance; } }
-
-
     private static int Overlays { get { return Object.FindObjectsOfType<DotOverlay>().Length; } }
 
     // Every dot Blue but the given cells, which are Red.
     private static Dot[] LayRedAmongBlue(params int[] cells)
     {
-        for (int col = 0; col < 6; col++)
-            for (int row = 0; row < 6; row++)
-                At(col, row).Type = DotType.Blue;
-        var red = new Dot[cells.Length / 2];
-        for (int i = 0; i < red.Length; i++)
-            (red[i] = At(cells[2 * i], cells[2 * i + 1])).Type = DotType.Red;
-        return red;
+        foreach (Dot dot in AllDots())
+            dot.Type = DotType.Blue;
+        Lay(DotType.Red, cells);
+        return Enumerable.Range(0, cells.Length / 2).Select(i => At(cells[2 * i], cells[2 * i + 1])).ToArray();
     }
-
 
     [Fact]
     public void TimeStopAddsFiveMovesOnceAGame()
@@ -63,7 +56,7 @@ public class PowerupTests : GameTest
         Play("Moves");
         Dot red = LayRedAmongBlue(2, 0)[0];
         Dot above = At(2, 1);
-        var blues = Enumerable.Range(0, 36).Select(i => At(i / 6, i % 6)).Where(d => d != red).ToList();
+        var blues = AllDots().Where(d => d != red).ToList();
 
         Run("click Shrinker Button");
         Assert.Equal(36, Overlays);
@@ -88,7 +81,7 @@ public class PowerupTests : GameTest
     {
         Play("Moves");
         Dot[] reds = LayRedAmongBlue(0, 0, 3, 2, 5, 5);
-        var blues = Enumerable.Range(0, 36).Select(i => At(i / 6, i % 6)).Where(d => !reds.Contains(d)).ToList();
+        var blues = AllDots().Where(d => !reds.Contains(d)).ToList();
 
         Run("click Expander Button", "tap 3,2");
         Assert.All(reds, d => Assert.True(d == null));

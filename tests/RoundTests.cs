@@ -1,27 +1,9 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class RoundTests : GameTest
 {
-
-    private static void Lay(DotType type, params int[] cells)
-    {
-        for (int i = 0; i < cells.Length; i += 2)
-            At(cells[i], cells[i + 1]).Type = type;
-    }
-
-    private static List<Dot> AllDots()
-    {
-        var dots = new List<Dot>();
-        for (int col = 0; col < 6; col++)
-            for (int row = 0; row < 6; row++)
-                dots.Add(At(col, row));
-        return dots;
-    }
-
-
     [Fact]
     public void MovesRoundPlaysOutToPostgameSavingRoundAndHighScore()
     {
@@ -51,17 +33,13 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void TimedClockCountsDownStopsWhilePausedAndEndsTheRound()
+    public void TimedClockCountsDownAndEndsTheRound()
     {
         Play("Timed");
         Run("wait 5");
         Assert.Contains("Resource Value: 55", Screen());
-        Run("click Score Button", "wait 5");
-        Assert.Contains("Resource Value: 55", Screen());
-        Run("click Resume Button", "wait 3");
-        Assert.Contains("Resource Value: 52", Screen());
         Lay(DotType.Red, 2, 2, 2, 3);
-        Run("drag 2,2 2,3", "wait 52");
+        Run("drag 2,2 2,3", "wait 55");
         Assert.Equal(ApplicationManager.PostgameScene, Application.loadedLevelName);
         Assert.Contains("Best Score: 2", Screen());
     }
@@ -78,7 +56,7 @@ public class RoundTests : GameTest
         Assert.Same(beside, At(3, 0));
         Assert.DoesNotContain(At(2, 4), before);
         Assert.DoesNotContain(At(2, 5), before);
-        Assert.Equal(2, Singleton<GameStateManager>.Instance.Score);
+        Assert.Equal(2, Round.Score);
     }
 
     [Fact]
@@ -106,7 +84,7 @@ public class RoundTests : GameTest
         Run("drag 1,1 2,1 3,1 3,2 3,3 2,3 1,3 1,2 1,1");
         Assert.True(inside == null && elsewhere == null);
         Assert.False(other == null);
-        Assert.Equal(10, Singleton<GameStateManager>.Instance.Score);
+        Assert.Equal(10, Round.Score);
         Assert.Contains("Resource Value: 29", Screen());
     }
 

@@ -36,6 +36,7 @@ public class StoreTests : GameTest
         Run("click Restore Success Button", "click Store Back Button", "wait 1");
         Run("click Endless Tab", "click Play Endless Button", "wait 1", "click Buy Endless Button", "wait 1");
         Assert.Contains("Endless Error Title: Unable to Reach Store", Screen());
+        Assert.Equal(ApplicationManager.MainMenuScene, Application.loadedLevelName);
         Assert.Equal(0, Player.DotBalance);
         Assert.False(Owns(PurchaseType.EndlessMode) || Owns(PurchaseType.DotDoubler) || Owns(PurchaseType.DesignerMode));
     }

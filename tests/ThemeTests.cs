@@ -97,10 +97,9 @@ public class ThemeTests : GameTest
         Assert.Equal(picked, Stored("dot1"));
         Assert.Equal(picked, Find<Image>("Dot 1 Slot").color);
 
-        Boot();
+        Play("Moves");
         Assert.Equal(ThemeType.Custom, Settings.CurrentThemeType);
-        Run("click Moves Tab", "click Play Moves Button");
-        Dot dot = Board.Instance.DotAtPosition(0, 0);
+        Dot dot = At(0, 0);
         dot.Type = DotType.Blue;
         Assert.Equal(picked, dot.GetComponent<Image>().color);
     }

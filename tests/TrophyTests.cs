@@ -11,32 +11,23 @@ public class TrophyTests : GameTest
     }
 
     [Fact]
-    public void UsingAPowerupEarnsItsTrophyShownInTheListAndDetail()
+    public void UsingAPowerupEarnsItsTrophyOnceShownInTheListAndDetail()
     {
         Boot();
         Run("click Trophies Button");
         Assert.Equal(new[] { "c", "c", "c", "c", "c", "c" }, Texts("Trophy Glyph"));
 
-        Run("click Trophies Back Button", "wait 1", "click Play Timed Button");
-        Assert.Contains("trophy earned: Frozen in Time", Run("click TimeStop Button"));
+        var used = Run("click Trophies Back Button", "wait 1", "click Play Timed Button", "click Shrinker Button", "tap 0,0", "click Shrinker Button", "tap 1,1");
+        Assert.Equal(2, used.Count(l => l == "sound: Shrinker"));
+        Assert.Single(used, "trophy earned: Shrink Ray");
         Assert.Equal(50, Player.DotBalance);
 
         Run("click Score Button", "click Exit Button", "wait 1", "click Trophies Button");
-        Assert.Equal(new[] { "t", "c", "c", "c", "c", "c" }, Texts("Trophy Glyph"));
-        Run("click Trophy Cell");
+        Assert.Equal(new[] { "c", "s", "c", "c", "c", "c" }, Texts("Trophy Glyph"));
+        Run("click Trophy Cell#2");
         Assert.Equal(new[] { "+50 dot bonus" }, Texts("Trophy Detail Bonus"));
         Run("swipe");
         Assert.Empty(Texts("Trophy Detail Name"));
-    }
-
-    [Fact]
-    public void APowerupTrophyIsEarnedAndPaidOnce()
-    {
-        Boot();
-        var lines = Run("click Play Timed Button", "click Shrinker Button", "tap 0,0", "click Shrinker Button", "tap 1,1");
-        Assert.Equal(2, lines.Count(l => l == "sound: Shrinker"));
-        Assert.Single(lines, "trophy earned: Shrink Ray");
-        Assert.Equal(50, Player.DotBalance);
     }
 
     [Fact]
