@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The engine's part: loads the first scene, runs frames at 30 a second and plays the device's
-// input from text commands (shared/DESIGN.md, "The start").
+// input from text commands (the README's "Start" lists them).
 public class GameHost
 {
     private const float FrameTime = 1f / 30;

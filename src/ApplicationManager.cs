@@ -7,9 +7,15 @@ using UnityEngine;
 /// </summary>
 public class ApplicationManager : Singleton<ApplicationManager>
 {
-	public const string BootScene = "Boot", MainMenuScene = "MainMenu", GameScene = "Game",
-		PostgameScene = "Postgame", ThemesScene = "Themes", CustomizeScene = "Customize", StoreScene = "Store",
-		TrophiesScene = "Trophies", SettingsScene = "Settings";
+	public const string BootScene = "Boot";
+	public const string MainMenuScene = "MainMenu";
+	public const string GameScene = "Game";
+	public const string PostgameScene = "Postgame";
+	public const string ThemesScene = "Themes";
+	public const string CustomizeScene = "Customize";
+	public const string StoreScene = "Store";
+	public const string TrophiesScene = "Trophies";
+	public const string SettingsScene = "Settings";
 
 	public Player CurrentPlayer { get; private set; }
 	public GameMode CurrentGameMode { get; private set; }

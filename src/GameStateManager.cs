@@ -60,7 +60,7 @@ public class GameStateManager : Singleton<GameStateManager>
 		{
 			Score = lastRound.score;
 			movesLeft = lastRound.resourceLeft;
-			timeLeft = lastRound.resourceLeft;
+			timeLeft = lastRound.timeLeft;
 		}
 	}
 
@@ -109,6 +109,7 @@ public class GameStateManager : Singleton<GameStateManager>
 		RoundData roundData = new RoundData();
 		roundData.score = Score;
 		roundData.resourceLeft = ResourceLeft;
+		roundData.timeLeft = timeLeft;
 		return roundData;
 	}
 

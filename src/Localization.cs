@@ -6,11 +6,6 @@ public static class Localization
 {
 	public static string GetString(string key)
 	{
-		if (string.IsNullOrEmpty(key))
-		{
-			return string.Empty;
-		}
-
 		return key;
 	}
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
+using SimpleJSON;
 using UnityEngine;
 
 /// <summary>
@@ -97,7 +97,7 @@ public class Player
 
 	public string Avatar()
 	{
-		return avatarURL ?? string.Empty;
+		return avatarURL;
 	}
 
 	/// <summary>
@@ -208,47 +208,62 @@ public class Player
 			return null;
 		}
 
-		SaveData data = JsonSerializer.Deserialize<SaveData>(PlayerPrefs.GetString(SaveKey));
+		// Values are stored as strings, as the older install stored them.
+		JSONNode data = JSON.Parse(PlayerPrefs.GetString(SaveKey));
 		Player player = new Player();
-		player.dotBalance = data.Dots;
-		foreach (KeyValuePair<string, int> entry in data.Powerups)
+		player.dotBalance = Convert.ToInt32((string)data["Dots"]);
+		foreach (PowerupType type in player.powerups.Keys.ToList())
 		{
-			player.powerups[Enum.Parse<PowerupType>(entry.Key)] = entry.Value;
+			player.powerups[type] = Convert.ToInt32((string)data["Powerups"][type.ToString()]);
 		}
-		player.highScores = data.HighScores;
-		player.endlessScore = data.EndlessScore;
-		player.endlessMoves = data.EndlessMoves;
-		player.endlessSquaresMade = data.EndlessSquaresMade;
-		foreach (string product in data.OwnedProducts)
+		for (int i = 0; i < player.highScores.Length; i++)
 		{
-			player.ownedProducts.Add(Enum.Parse<PurchaseType>(product));
+			player.highScores[i] = Convert.ToInt32((string)data["HighScores"][i]);
 		}
-		player.trophyNames = data.Trophies.ToList();
-		player.nickname = data.Nickname;
-		player.guid = data.Guid;
-		player.avatarURL = data.AvatarURL;
-		player.finishedTutorial = data.FinishedTutorial;
-		player.playedGameModes = data.PlayedGameModes;
+		player.endlessScore = Convert.ToInt32((string)data["EndlessScore"]);
+		player.endlessMoves = Convert.ToInt32((string)data["EndlessMoves"]);
+		player.endlessSquaresMade = Convert.ToInt32((string)data["EndlessSquaresMade"]);
+		foreach (JSONNode product in data["OwnedProducts"].AsArray)
+		{
+			player.ownedProducts.Add((PurchaseType)Enum.Parse(typeof(PurchaseType), (string)product));
+		}
+		foreach (JSONNode trophy in data["Trophies"].AsArray)
+		{
+			player.trophyNames.Add((string)trophy);
+		}
+		player.nickname = (string)data["Nickname"];
+		player.guid = (string)data["Guid"];
+		player.avatarURL = (string)data["AvatarURL"];
+		player.finishedTutorial = Convert.ToBoolean((string)data["FinishedTutorial"]);
+		for (int i = 0; i < player.playedGameModes.Length; i++)
+		{
+			player.playedGameModes[i] = Convert.ToBoolean((string)data["PlayedGameModes"][i]);
+		}
 		return player;
 	}
 
 	public void Save()
 	{
-		SaveData data = new SaveData(
-			dotBalance,
-			powerups.ToDictionary(entry => entry.Key.ToString(), entry => entry.Value),
-			highScores,
-			endlessScore,
-			endlessMoves,
-			endlessSquaresMade,
-			ownedProducts.Select(product => product.ToString()).ToArray(),
-			trophyNames.ToArray(),
-			nickname,
-			guid,
-			avatarURL,
-			finishedTutorial,
-			playedGameModes);
-		PlayerPrefs.SetString(SaveKey, JsonSerializer.Serialize(data));
+		JSONClass data = new JSONClass();
+		data["Dots"] = new JSONData(dotBalance.ToString());
+		JSONClass powerupCounts = new JSONClass();
+		foreach (KeyValuePair<PowerupType, int> entry in powerups)
+		{
+			powerupCounts[entry.Key.ToString()] = new JSONData(entry.Value.ToString());
+		}
+		data["Powerups"] = powerupCounts;
+		data["HighScores"] = ToJSONArray(highScores);
+		data["EndlessScore"] = new JSONData(endlessScore.ToString());
+		data["EndlessMoves"] = new JSONData(endlessMoves.ToString());
+		data["EndlessSquaresMade"] = new JSONData(endlessSquaresMade.ToString());
+		data["OwnedProducts"] = ToJSONArray(ownedProducts);
+		data["Trophies"] = ToJSONArray(trophyNames);
+		data["Nickname"] = new JSONData(nickname);
+		data["Guid"] = new JSONData(guid);
+		data["AvatarURL"] = new JSONData(avatarURL);
+		data["FinishedTutorial"] = new JSONData(finishedTutorial.ToString());
+		data["PlayedGameModes"] = ToJSONArray(playedGameModes);
+		PlayerPrefs.SetString(SaveKey, data.ToString());
 	}
 
 	public override string ToString()
@@ -283,6 +298,16 @@ public class Player
 		}
 	}
 
+	private static JSONArray ToJSONArray<T>(IEnumerable<T> values)
+	{
+		JSONArray array = new JSONArray();
+		foreach (T value in values)
+		{
+			array.Add(new JSONData(value.ToString()));
+		}
+		return array;
+	}
+
 	private void RaiseChanged()
 	{
 		if (PlayerDataChanged != null)
@@ -290,20 +315,4 @@ public class Player
 			PlayerDataChanged(this);
 		}
 	}
-
-	// The game's own save format.
-	private sealed record SaveData(
-		int Dots,
-		Dictionary<string, int> Powerups,
-		int[] HighScores,
-		int EndlessScore,
-		int EndlessMoves,
-		int EndlessSquaresMade,
-		string[] OwnedProducts,
-		string[] Trophies,
-		string Nickname,
-		string Guid,
-		string AvatarURL,
-		bool FinishedTutorial,
-		bool[] PlayedGameModes);
 }

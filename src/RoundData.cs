@@ -6,4 +6,6 @@ public class RoundData
 {
 	public int score;
 	public int resourceLeft;
+	// The exact seconds left of a timed round.
+	public float timeLeft;
 }

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One live instance per type, reachable as Singleton&lt;T&gt;.Instance or T.Instance. A second
-/// instance destroys its own object.
+/// One live instance per type, reachable as Singleton&lt;T&gt;.Instance or T.Instance.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -10,15 +9,8 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 
 	protected virtual void Awake()
 	{
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			Instance = (T)(MonoBehaviour)this;
-			SingletonAwake();
-		}
+		Instance = (T)(MonoBehaviour)this;
+		SingletonAwake();
 	}
 
 	protected virtual void SingletonAwake()

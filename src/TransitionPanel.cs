@@ -30,15 +30,6 @@ public class TransitionPanel : Panel
 
 	public virtual void AnimatePanelAppear(Action completion)
 	{
-		// The group never reports completion when it has no animators, so an empty panel
-		// completes at once.
-		if (transitionAnimatorGroup.transitionAnimators.Length == 0)
-		{
-			if (completion != null)
-				completion();
-			return;
-		}
-
 		transitionAnimatorGroup.AnimateAppear(0, completion);
 	}
 
@@ -49,13 +40,6 @@ public class TransitionPanel : Panel
 
 	public virtual void AnimatePanelDisappear(Action completion)
 	{
-		if (transitionAnimatorGroup.transitionAnimators.Length == 0)
-		{
-			if (completion != null)
-				completion();
-			return;
-		}
-
 		transitionAnimatorGroup.AnimateDisappear(0, completion);
 	}
 

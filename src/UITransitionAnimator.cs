@@ -53,13 +53,12 @@ public abstract class UITransitionAnimator : MonoBehaviour
         }
 
         // When the object is already onscreen, only the completion runs and no animation plays.
-        // The flag flips first, so a completion that animates this object again is not undone.
-        bool wasOnscreen = onscreen;
-        onscreen = true;
-        if (!wasOnscreen)
+        if (!onscreen)
             AnimateAppearPrivate(delay, completion);
         else if (completion != null)
             completion();
+
+        onscreen = true;
     }
 
     public void AnimateDisappear(float delay = 0, Action completion = null)
@@ -70,12 +69,12 @@ public abstract class UITransitionAnimator : MonoBehaviour
                 completion();
         }
 
-        bool wasOnscreen = onscreen;
-        onscreen = false;
-        if (wasOnscreen)
+        if (onscreen)
             AnimateDisappearPrivate(delay, completion);
         else if (completion != null)
             completion();
+
+        onscreen = false;
     }
 
     public virtual void AppearImmediately()

@@ -1,4 +1,5 @@
-// Stand-in for the SimpleJSON library (namespace SimpleJSON): a JSON node tree read with System.Text.Json.
+// Stand-in for the SimpleJSON library (namespace SimpleJSON): a JSON node tree read with System.Text.Json
+// and written back as JSON text by ToString.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -49,7 +50,7 @@ namespace SimpleJSON
             }
         }
 
-        public virtual JSONNode this[string key] { get { return new JSONNode(); } }
+        public virtual JSONNode this[string key] { get { return new JSONNode(); } set { } }
         public virtual JSONNode this[int index] { get { return new JSONNode(); } }
         public virtual int Count { get { return 0; } }
         public virtual string Value { get { return null; } }
@@ -75,22 +76,31 @@ namespace SimpleJSON
         public override int GetHashCode() { return base.GetHashCode(); }
     }
 
-    // A string, number or boolean; Value is its text (a number's as written).
-    internal class JSONData : JSONNode
+    // A string, number or boolean; Value is its text (a number's as written). Written as a string.
+    public class JSONData : JSONNode
     {
         readonly string value;
 
-        internal JSONData(string value) { this.value = value; }
+        public JSONData(string value) { this.value = value; }
 
         public override string Value { get { return value; } }
+        public override string ToString() { return JsonSerializer.Serialize(value); }
     }
 
     public class JSONClass : JSONNode
     {
         internal readonly Dictionary<string, JSONNode> children = new Dictionary<string, JSONNode>();
 
-        public override JSONNode this[string key] { get { JSONNode node; return children.TryGetValue(key, out node) ? node : new JSONNode(); } }
+        public override JSONNode this[string key] { get { JSONNode node; return children.TryGetValue(key, out node) ? node : new JSONNode(); } set { children[key] = value; } }
         public override int Count { get { return children.Count; } }
+
+        public override string ToString()
+        {
+            List<string> members = new List<string>();
+            foreach (KeyValuePair<string, JSONNode> child in children)
+                members.Add(JsonSerializer.Serialize(child.Key) + ":" + child.Value.ToString());
+            return "{" + string.Join(",", members) + "}";
+        }
     }
 
     public class JSONArray : JSONNode
@@ -101,5 +111,7 @@ namespace SimpleJSON
         public override int Count { get { return items.Count; } }
 
         public IEnumerator<JSONNode> GetEnumerator() { return items.GetEnumerator(); }
+        public void Add(JSONNode item) { items.Add(item); }
+        public override string ToString() { return "[" + string.Join(",", items) + "]"; }
     }
 }

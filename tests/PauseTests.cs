@@ -50,24 +50,34 @@ public class PauseTests : GameTest
     }
 
     [Fact]
-    public void LeavingForSettingsOrThemesRestoresTheRoundPaused()
+    public void LeavingForSettingsOrThemesRestoresTheRoundPausedWithItsExactTime()
     {
-        Play("Timed");
-        ScoreTwo();
-        Run("wait 1", "click Score Button");
-        int left = Round.ResourceLeft;
-        foreach (string screenName in new[] { "Settings", "Themes" })
+        int framesWithoutTrip = 0;
+        foreach (bool trip in new[] { false, true })
         {
-            Run("click " + screenName + " Button");
-            Assert.Equal(screenName, Application.loadedLevelName);
-            Run("click " + screenName + " Back Button", "wait 2");
-            Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);
-            Assert.True(Round.IsPaused);
-            Assert.Equal((2, left), (Round.Score, Round.ResourceLeft));
-            Assert.Contains("Pause Label: Unpause", Screen());
+            Play("Timed");
+            ScoreTwo();
+            Run("wait 5.5", "click Score Button");
+            int left = Round.ResourceLeft;
+            foreach (string screenName in trip ? new[] { "Settings", "Themes" } : new string[0])
+            {
+                Run("click " + screenName + " Button");
+                Assert.Equal(screenName, Application.loadedLevelName);
+                Run("click " + screenName + " Back Button", "wait 2");
+                Assert.Equal(ApplicationManager.GameScene, Application.loadedLevelName);
+                Assert.True(Round.IsPaused);
+                Assert.Equal((2, left), (Round.Score, Round.ResourceLeft));
+                Assert.Contains("Pause Label: Unpause", Screen());
+            }
+            // The round ends at the same moment with or without the trip.
+            Run("click Resume Button");
+            int frames = 0;
+            for (; frames < 3000 && Application.loadedLevelName == ApplicationManager.GameScene; frames++)
+                host.Frames(1);
+            if (trip)
+                Assert.Equal(framesWithoutTrip, frames);
+            framesWithoutTrip = frames;
         }
-        Run("click Resume Button", "wait 2");
-        Assert.Equal(left - 2, Round.ResourceLeft);
     }
 
     [Fact]
