@@ -80,7 +80,8 @@ public static class GameScene
         ui.resourceButtonHighlightColor = new Color(1f, 0.8f, 0.2f);
 
         // GameUIPanel only switches the score and pause buttons off through their animators.
-        var score = Build.Button(topBar, "Score Button", ui.TogglePauseUIFromScoreButton);
+        // The board border keeps clear of the score button's height (100) at the top.
+        var score = ui.topButtonExample = Build.Button(topBar, "Score Button", ui.TogglePauseUIFromScoreButton);
         ui.ScoreButtonPositionAnimator = Build.Add<UITransitionPositionAnimator>(score.gameObject);
         ui.scoreValue = Build.Text(score.gameObject, "Score Value", "");
         ui.UIPauseButtonLabel = Build.Label(score.gameObject, "Pause Label", "Pause");

@@ -56,9 +56,9 @@ public class BoardBorder : MonoBehaviour {
         // Calculate board dimensions
         GameUIPanel ui = GameUIPanel.Instance;
         float x = 0;
-        // The board starts above the bottom inset of the game UI, or at the screen bottom when no
-        // panel exists.
-        float y = ui != null ? ui.BottomInset : 0;
+        // The board starts below the top inset of the game UI, or at the screen top when no panel
+        // exists.
+        float y = ui != null ? ui.TopInset : 0;
         float width = Screen.width;
         float height = Screen.height - (ui != null ? ui.BottomInset  : 0) - y ;
         boardRect = new Rect(x, y, width, height);

@@ -44,6 +44,8 @@ public class ColorSelector : MonoBehaviour {
             if(obj.isSelected == true)
             {
                 obj.SetColor = GetComponent<Image>().color;
+                // The slot refuses a colour that another slot holds.
+                if (obj.GetComponent<Image>().color != GetComponent<Image>().color) return;
             }
             
         }

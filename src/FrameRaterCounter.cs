@@ -16,13 +16,12 @@ public class FrameRaterCounter : MonoBehaviour {
 	void Update () {
 		frameCount++;
 		deltaTime += Time.deltaTime;
-		// Refreshes four times a second. Subtracting the interval instead of zeroing carries over
-		// leftover time, e.g. 0.26 s leaves 0.01 s.
+		// Refreshes four times a second, counting frames and time afresh after each refresh.
 		if (deltaTime > 1.0f / updateRate) {
 			fps = frameCount / deltaTime;
 			text.text = fps.ToString();
 			frameCount = 0.0f;
-			deltaTime -= 1.0f / updateRate;
+			deltaTime = 0.0f;
 		}
 	}
 }

@@ -410,12 +410,6 @@ public class GameUIPanel : TransitionPanel
 	// Shows UI elements relevant pausing, while paused
 	public void TogglePauseUI(PowerupType powerupType, bool immediate = false)
 	{
-		// Time should stop with pause menu, dot swaps, etc
-		if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
-		{
-			gsm.TogglePause();
-		}
-
 		// If we are toggling off an existing state, return to normal
 		if (state == GameUIState.Shrink || state == GameUIState.Expand)
 		{
@@ -423,8 +417,7 @@ public class GameUIPanel : TransitionPanel
 		}
 		else
 		{
-			// While the currency purchase overlay is shown, the pause button does nothing beyond
-			// the clock toggle above.
+			// While the currency purchase overlay is shown, the pause button does nothing.
 			if (purchasePanel.overlayImage.enabled) {
 				return;
 			}
@@ -446,6 +439,12 @@ public class GameUIPanel : TransitionPanel
 			// If we are not paused, then we want to pause
 			if (state != GameUIState.Paused)
 			{
+				// Time should stop with pause menu, dot swaps, etc
+				if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
+				{
+					gsm.TogglePause();
+				}
+
 				// Return to default settings, don't show text
 				ReturnToNormalUI(true);
 
@@ -483,6 +482,10 @@ public class GameUIPanel : TransitionPanel
 			else // If we are paused, then we want to unpause (only the root pause menu has power to do this)
 			{
 				// Unpause, show board, etc.
+				if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
+				{
+					gsm.TogglePause();
+				}
 				pausePanel.HidePowerupPurchase(false);
 				boardAnimator.AnimateAppear(0.0f, board.UngreyOutDots);
 				pausePanel.AnimatePanelDisappearRight();

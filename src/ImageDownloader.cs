@@ -26,6 +26,9 @@ public class ImageDownloader : MonoBehaviour
         {
             WWW www2 = new WWW("file://" + GetPath() + filename);
             yield return www2;
+            // A newer request on this image wins over a slower, older one.
+            if (url != currentURL)
+                yield break;
             // The sprite covers the whole texture, with its pivot at the centre.
             Sprite sprite2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0.5f, 0.5f));
             img.sprite = sprite2;
@@ -34,6 +37,9 @@ public class ImageDownloader : MonoBehaviour
         {
             WWW www = new WWW(url);
             yield return www;
+            // A failed download shows and caches nothing, so a later request tries again.
+            if (www.error != null || url != currentURL)
+                yield break;
             Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
             img.sprite = sprite;
             // Only freshly downloaded textures are written back, re-encoded as PNG.

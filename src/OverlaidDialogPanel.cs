@@ -152,8 +152,7 @@ public class OverlaidDialogPanel : Panel
         // DisableSwipeToClose leaves it locked.
         if (swipeToCloseController)
         {
-            if (!swipeToCloseController.allowSwipeToClose)
-                swipeToCloseWasAlreadyLocked = true;
+            swipeToCloseWasAlreadyLocked = !swipeToCloseController.allowSwipeToClose;
             swipeToCloseController.allowSwipeToClose = false;
         }
     }

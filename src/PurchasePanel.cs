@@ -121,6 +121,8 @@ public class PurchasePanel : OverlaidDialogPanel, ILockablePanel
         }
 
         LoggerUtil.BellavexLog($"Product data request failed. Error: {error}");
+        errorTitle.localizedText = "Unable to Reach Store";
+        errorExplanationText.localizedText = "Please check your connection and try again.";
         GoToDialog(connectionErrorDialog.IndexInPanel);
     }
 

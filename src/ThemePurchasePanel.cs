@@ -102,6 +102,8 @@ public class ThemePurchasePanel : OverlaidDialogPanel, ILockablePanel
         }
 
         LoggerUtil.BellavexLog($"Product data request failed. Error: {error}");
+        errorTitle.localizedText = "Unable to Reach Store";
+        errorExplanationText.localizedText = "Please check your connection and try again.";
         GoToDialog(connectionErrorDialog.IndexInPanel);
     }
 

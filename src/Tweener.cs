@@ -122,7 +122,7 @@ public class Tweener : MonoBehaviour
 		}
 
 		// The tween is recorded even when the object is inactive and nothing starts, so a later
-		// StopTween under this key still finds it.
+		// StopTween under this key still finds it; a tween that never starts is not animating.
 		tweens[tweenKey] = tween;
 		if (delay > 0)
 		{
@@ -131,12 +131,20 @@ public class Tweener : MonoBehaviour
 				tween.waitCoroutine = StartTweenWithDelayCoroutine(tween, delay);
 				StartCoroutine(tween.waitCoroutine);
 			}
+			else
+			{
+				tween.tweenCoroutine = null;
+			}
 		}
 		else
 		{
 			if (isActiveAndEnabled)
 			{
 				StartCoroutine(tween.tweenCoroutine);
+			}
+			else
+			{
+				tween.tweenCoroutine = null;
 			}
 		}
 	}

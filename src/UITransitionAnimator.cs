@@ -44,12 +44,12 @@ public abstract class UITransitionAnimator : MonoBehaviour
 
     public void AnimateAppear(float delay = 0, Action completion = null)
     {
-        // An inactive object runs the completion here and again in the branch below, so the caller
-        // can receive it twice.
+        // An inactive object plays no animation, so the completion runs here, and only here.
         if(!gameObject.activeInHierarchy)
         {
             if (completion != null)
                 completion();
+            completion = null;
         }
 
         // When the object is already onscreen, only the completion runs and no animation plays.
@@ -67,6 +67,7 @@ public abstract class UITransitionAnimator : MonoBehaviour
         {
             if (completion != null)
                 completion();
+            completion = null;
         }
 
         if (onscreen)

@@ -2,11 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-/// <summary>
-/// Requires a Color component while the code reads an Image; GetComponent&lt;Image&gt; returns null
-/// unless an Image is present.
-/// </summary>
-[RequireComponent(typeof(Color))]
+[RequireComponent(typeof(Image))]
 public class UITransitionImageColorAnimator : UITransitionAnimator
 {
     public Color offscreenColor;

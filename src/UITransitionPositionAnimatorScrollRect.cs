@@ -15,8 +15,7 @@ public class UITransitionPositionAnimatorScrollRect : UITransitionPositionAnimat
 
     protected override void AnimateAppearPrivate(float delay = 0, Action completion = null)
     {
-        // Page 0 is never restored, because the check skips a value of 0.
-        if(scrollRect.LastPageBeforeLerpOut > 0)
+        if(scrollRect.LastPageBeforeLerpOut >= 0)
             scrollRect.LerpToPage(scrollRect.LastPageBeforeLerpOut, delay);
 
         base.AnimateAppearPrivate(delay, completion);

@@ -2,8 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Reacts only to tap events. Appear and disappear do nothing, and the completions they are given
-/// never run.
+/// Reacts only to tap events. Appear and disappear only run the completions they are given.
 /// </summary>
 public class UITransitionScaleAnimator : UITransitionAnimator {
 
@@ -30,12 +29,16 @@ public class UITransitionScaleAnimator : UITransitionAnimator {
 	protected override void AnimateAppearPrivate (float delay = 0, Action completion = null)
 	{
 		// Not Relevant
+		if (completion != null)
+			completion();
 		return;
 	}
 
 	protected override void AnimateDisappearPrivate (float delay = 0, Action completion = null)
 	{
 		// Not Relevant
+		if (completion != null)
+			completion();
 		return;
 	}
 
@@ -51,8 +54,7 @@ public class UITransitionScaleAnimator : UITransitionAnimator {
 	{
 		if(!isAnimatingOffScreen)
 		{
-            // The tap-up tween uses the key "scale" and the tap-down tween uses "size". A release
-            // during the press tween therefore does not stop it, and both write localScale.
+            // Both tap tweens use the key "scale", so a release during the press tween replaces it.
             tweener.TweenProperty("scale", (newSize) => rectTransform.localScale = newSize, tapDownScale, originalScale, tapEventAnimCurve, tapEventAnimSpeed, delay, completion);
 		}
 	}
@@ -61,7 +63,7 @@ public class UITransitionScaleAnimator : UITransitionAnimator {
 	{
 		if(!isAnimatingOffScreen)
 		{
-            tweener.TweenProperty("size", (newSize) => rectTransform.localScale = newSize, originalScale, tapDownScale, tapEventAnimCurve, tapEventAnimSpeed, delay, completion);
+            tweener.TweenProperty("scale", (newSize) => rectTransform.localScale = newSize, originalScale, tapDownScale, tapEventAnimCurve, tapEventAnimSpeed, delay, completion);
 		}
 	}
 	#endregion

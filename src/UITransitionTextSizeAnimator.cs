@@ -18,13 +18,15 @@ public class UITransitionTextSizeAnimator : UITransitionAnimator
 
 	#region Public Functions
 
+    protected override void Awake()
+    {
+        base.Awake();
+        text = GetComponent<Text>();
+    }
+
 	// Initialise on screen if startOnScreen is false.
 	void Start()
 	{
-        // text is assigned in Start, so calling an animate method before Start hits a null
-        // reference.
-        text = GetComponent<Text>();
-
         if (!startsOnscreen)
         {
             text.fontSize = (int)offscreenSize.x;
@@ -36,8 +38,7 @@ public class UITransitionTextSizeAnimator : UITransitionAnimator
         base.AppearImmediately();
 
         isAnimatingOffScreen = false;
-        // The immediate calls set the rect's sizeDelta, not fontSize, unlike the animated paths.
-        rectTransform.sizeDelta = onscreenSize;
+        text.fontSize = (int)onscreenSize.x;
     }
 
     public override void DisappearImmediately()
@@ -45,7 +46,7 @@ public class UITransitionTextSizeAnimator : UITransitionAnimator
         base.DisappearImmediately();
 
         isAnimatingOffScreen = false;
-        rectTransform.sizeDelta = offscreenSize;
+        text.fontSize = (int)offscreenSize.x;
     }
 
 	#endregion

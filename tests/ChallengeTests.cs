@@ -122,15 +122,21 @@ public class ChallengeTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void ASecondLoadOfAnImageReadsItsCacheFile()
+    public void ASecondLoadOfAnImageReadsItsCacheFileAndAFailedOneTriesAgain()
     {
         Serve();
+        string bob = Path.Combine(root, "img", "bob.png");
+        byte[] bobImage = File.ReadAllBytes(bob);
+        File.Delete(bob);
         Boot();
         Run("click Challenges Button", "wait 1", "click Trophies Back Button", "wait 1");
         File.Delete(Path.Combine(root, "img", "ann.png"));
+        File.WriteAllBytes(bob, bobImage);
         Run("click Challenges Button", "wait 1");
         Assert.Single(Served("GET /img/ann.png"));
         Assert.Equal(5, ImageWidth(Cells()[0].imageDownloader));
+        Assert.Equal(2, Served("GET /img/bob.png").Length);
+        Assert.Equal(6, ImageWidth(Cells()[1].imageDownloader));
     }
 
     [Fact]

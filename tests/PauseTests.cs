@@ -81,6 +81,25 @@ public class PauseTests : GameTest
     }
 
     [Fact]
+    public void APauseTapThatDoesNotPauseOrResumeLeavesTheClockAlone()
+    {
+        SavePlayer(p =>
+        {
+            for (int i = 0; i < 3; i++)
+                p.UsePowerupOnce(PowerupType.Expander);
+        });
+        Play("Timed");
+        Run("click Shrinker Button", "click Score Button");
+        Assert.False(Round.IsPaused);
+        Assert.Contains("Pause Label: Pause", Screen());
+
+        // Over the dot store, a pause tap does nothing.
+        Run("click Expander Button", "click Bank Button", "wait 1", "click Expander Button");
+        Assert.True(Round.IsPaused);
+        Assert.Contains("Dot Bundle Offer Dialog Text: Get more dots.", Screen());
+    }
+
+    [Fact]
     public void BackgroundPausesOnlyFromNormalPlay()
     {
         Play("Moves");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,19 @@ public class RoundTests : GameTest
         Assert.Contains("Last Score: 60", screen);
         Assert.Contains("Best Score: 60", screen);
         Assert.Contains("Trophies Earned: " + trophies.EarnedTrophies.Length + "/" + trophies.AllTrophies.Length, screen);
+    }
+
+    [Fact]
+    public void TheBoardBorderRunsFromBelowTheTopBarToAboveThePowerupButtons()
+    {
+        Play("Moves");
+        BoardBorder border = Board.Instance.BoardBorder;
+        border.SetBorderToFull();
+        host.Frames(1);
+        var lines = (Vectrosity.VectorLine[])typeof(BoardBorder).GetField("vectorLines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(border);
+        float edge = lines[0].lineWidth / 2;
+        Assert.Equal(UnityEngine.Screen.height - GameUIPanel.Instance.TopInset - edge, lines[0].points2[0].y);
+        Assert.Equal(GameUIPanel.Instance.BottomInset + edge, lines[2].points2[0].y);
     }
 
     [Fact]
