@@ -436,15 +436,15 @@ public class GameUIPanel : TransitionPanel
 				return;
 			}
 		
+			// Time should stop with pause menu, dot swaps, etc
+			if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
+			{
+				gsm.TogglePause();
+			}
+
 			// If we are not paused, then we want to pause
 			if (state != GameUIState.Paused)
 			{
-				// Time should stop with pause menu, dot swaps, etc
-				if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
-				{
-					gsm.TogglePause();
-				}
-
 				// Return to default settings, don't show text
 				ReturnToNormalUI(true);
 
@@ -482,10 +482,6 @@ public class GameUIPanel : TransitionPanel
 			else // If we are paused, then we want to unpause (only the root pause menu has power to do this)
 			{
 				// Unpause, show board, etc.
-				if (Singleton<ApplicationManager>.Instance.CurrentGameMode != GameMode.Endless)
-				{
-					gsm.TogglePause();
-				}
 				pausePanel.HidePowerupPurchase(false);
 				boardAnimator.AnimateAppear(0.0f, board.UngreyOutDots);
 				pausePanel.AnimatePanelDisappearRight();
