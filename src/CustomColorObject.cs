@@ -117,20 +117,20 @@ public class CustomColorObject : ButtonExtension {
     protected override void HandleButtonClick()
     {
         // Only one slot stays selected; the others lose their highlight and close their palette.
-        foreach(CustomColorObject opos in FindObjectsOfType<CustomColorObject>())
+        foreach(CustomColorObject other in FindObjectsOfType<CustomColorObject>())
         {
-            if(opos.isSelected == true && opos != this)
+            if(other.isSelected == true && other != this)
             {
-                opos.isSelected = false;
-                if(opos.alphaEnabledImage == true)
+                other.isSelected = false;
+                if(other.alphaEnabledImage == true)
                 {
-                    opos.selected.color = new Color(1f, 1f, 1f, 0.25f);
+                    other.selected.color = new Color(1f, 1f, 1f, 0.25f);
                 }
                 else
                 {
-                    opos.selected.enabled = false;
+                    other.selected.enabled = false;
                 }
-                opos.palette.AnimateDisappear();
+                other.palette.AnimateDisappear();
             }
         }
 		isSelected = true;

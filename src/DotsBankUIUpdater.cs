@@ -23,7 +23,7 @@ public class DotsBankUIUpdater : MonoBehaviour
 
     private void HandlePlayerDataChanged(Player player)
     {
-        int DotBalance = Singleton<ApplicationManager>.Instance.CurrentPlayer.DotBalance;
-        bankLabelText.text = DotBalance.IntStringWithCommas();
+        int dotBalance = Singleton<ApplicationManager>.Instance.CurrentPlayer.DotBalance;
+        bankLabelText.text = dotBalance.IntStringWithCommas();
     }
 }

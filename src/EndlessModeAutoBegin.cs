@@ -25,7 +25,7 @@ public class EndlessModeAutoBegin : MonoBehaviour
         restorationPanel.RestorationSucceeded -= HandleRestorationSucceeded;
     }
 
-    private void HandlePurchaseCompleted(object purchasePanel, System.EventArgs eventArgs)
+    private void HandlePurchaseCompleted(object sender, System.EventArgs eventArgs)
     {
         explanationPanel.OpenGame();
     }

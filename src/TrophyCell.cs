@@ -29,8 +29,8 @@ public class TrophyCell : MonoBehaviour {
 		LastTrophy = trophy;
 		// With no current player, the icon and image keep their prefab state.
 		if(Singleton<ApplicationManager>.Instance.CurrentPlayer != null) {
-			HashSet<Trophy> trophyCroll = Singleton<ApplicationManager>.Instance.CurrentPlayer.TrophySet;
-			if(trophyCroll.Contains(trophy)) {
+			HashSet<Trophy> earnedTrophies = Singleton<ApplicationManager>.Instance.CurrentPlayer.TrophySet;
+			if(earnedTrophies.Contains(trophy)) {
 				// Earned trophies show their own glyph and turn the image on; trophyImage is only
 				// ever enabled here, never disabled.
 				trophyFontImage.text = trophy.imageName;

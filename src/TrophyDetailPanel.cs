@@ -24,10 +24,10 @@ public class TrophyDetailPanel : Panel {
 		trophyTriggerDescriptionText.localizedText = trophy.triggerDescription;
 		dotBonusText.text = Localization.GetStringWithFormatting ("+{0} dot bonus", trophy.dotBonus.ToString ());
 		if(Singleton<ApplicationManager>.Instance.CurrentPlayer != null) {
-			HashSet<Trophy> trophyCroll = Singleton<ApplicationManager>.Instance.CurrentPlayer.TrophySet;
+			HashSet<Trophy> earnedTrophies = Singleton<ApplicationManager>.Instance.CurrentPlayer.TrophySet;
 			// Background only for earned trophies; with no current player it keeps its previous
 			// state.
-			trophyImageBackground.enabled = trophyCroll.Contains(trophy);
+			trophyImageBackground.enabled = earnedTrophies.Contains(trophy);
 		}
 	}
 }
