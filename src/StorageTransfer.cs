@@ -60,10 +60,9 @@ public class StorageTransfer : MonoBehaviour {
 			if (data[HasBeenOnboardedKey] != null) {
 				player.finishedTutorial = Convert.ToBoolean((string)data[HasBeenOnboardedKey]);
 				if (player.finishedTutorial) {
-					// A finished tutorial marks modes 1 and 2 as played; index 0 is left as it
-					// was.
-					player.playedGameModes[1] = true;
-					player.playedGameModes[2] = true;
+					// A finished tutorial marks the Timed and Moves modes as played.
+					player.playedGameModes[(int)GameMode.Timed] = true;
+					player.playedGameModes[(int)GameMode.Moves] = true;
 				}
 			}
 			if (data[NicknameKey] != null) {
