@@ -119,7 +119,7 @@ public class GameHost
     private static bool OnScreen(BoardItem item, Camera camera)
     {
         Vector3 p = camera.WorldToScreenPoint(item.transform.position);
-        return p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height;
+        return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
     }
 
     private void Click(string name)
@@ -154,7 +154,7 @@ public class GameHost
 
     private static Vector3 ScreenCenter
     {
-        get { return new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0); }
+        get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0); }
     }
 
     private void Press(string name)
@@ -196,7 +196,7 @@ public class GameHost
 
     private void Drag(string arg)
     {
-        if (global::Board.Instance == null)
+        if (Board.Instance == null)
         {
             EngineHost.Log("no board on screen");
             return;
@@ -206,7 +206,7 @@ public class GameHost
         foreach (string cell in arg.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
             int col, row;
-            Dot dot = ParseCell(cell, out col, out row) ? global::Board.Instance.DotAtPosition(col, row) : null;
+            Dot dot = ParseCell(cell, out col, out row) ? Board.Instance.DotAtPosition(col, row) : null;
             if (dot == null || !OnScreen(dot, camera))
             {
                 EngineHost.Log((dot == null ? "no dot at " : "not on screen: dot ") + cell);
@@ -249,8 +249,8 @@ public class GameHost
     // A finger down at the left edge, moved to the right edge, then lifted (UISwipeToClose).
     private void Swipe()
     {
-        int width = UnityEngine.Screen.width;
-        float y = UnityEngine.Screen.height / 2f;
+        int width = Screen.width;
+        float y = Screen.height / 2f;
         const int steps = 8;
         for (int i = 0; i <= steps; i++)
         {
@@ -276,7 +276,7 @@ public class GameHost
 
     private void ShowBoard()
     {
-        var board = global::Board.Instance;
+        var board = Board.Instance;
         if (board == null)
         {
             EngineHost.Log("no board on screen");

@@ -44,10 +44,10 @@ public class BoardBorder : MonoBehaviour {
 
             // Lines 0 and 1 share the bottom theme offset, lines 2 and 3 the top offset.
             if(i == 0 || i == 1) {
-                vectorLines[i].rectTransform.anchoredPosition = new Vector2(bottomOffset.x, bottomOffset.y);
+                vectorLines[i].rectTransform.anchoredPosition = bottomOffset;
             }
             if(i == 2 || i == 3) {
-                vectorLines[i].rectTransform.anchoredPosition = new Vector2(topOffset.x, topOffset.y);
+                vectorLines[i].rectTransform.anchoredPosition = topOffset;
             }
         }
     }

@@ -86,13 +86,13 @@ public class ChallengeCell : MonoBehaviour {
 		challengeObject = challenge;
 		// Shows the other player's name: the recipient when this player sent the challenge,
 		// otherwise the sender.
-		nameText.text = (string)(challenge["sent_by"]["is_me"].AsBool ? challenge["sent_to"]["name"] : challenge["sent_by"]["name"]);
-		statusText.text = GetStatusString((string)challenge["status"]);
-		gameModeIcon.text = GetModeString((string)challenge["limiter"]);
+		nameText.text = challenge["sent_by"]["is_me"].AsBool ? challenge["sent_to"]["name"] : challenge["sent_by"]["name"];
+		statusText.text = GetStatusString(challenge["status"]);
+		gameModeIcon.text = GetModeString(challenge["limiter"]);
 		// Loads the other player's large image: the sender's when the challenge was sent to this
 		// player, otherwise the recipient's.
-		imageDownloader.DownloadImage((string)(challenge["sent_to"]["is_me"].AsBool ? challenge["sent_by"]["image_large"] : challenge["sent_to"]["image_large"]));
-		ring.color = GetRingColor((string)challenge["status"]);
+		imageDownloader.DownloadImage(challenge["sent_to"]["is_me"].AsBool ? challenge["sent_by"]["image_large"] : challenge["sent_to"]["image_large"]);
+		ring.color = GetRingColor(challenge["status"]);
 	}
 
 	public void OpenChallenge() {

@@ -44,9 +44,9 @@ public class ChallengesScrollRectContent : MonoBehaviour {
 			// The header image uses the server's URL only when the player has none, but the URL is
 			// stored on the player either way.
 			if(Singleton<ApplicationManager>.Instance.CurrentPlayer.Avatar().Length == 0) {
-				currentPlayerAvatarImageDownloader.DownloadImage((string)rootNode["currentPlayer"]["image_large"]);
+				currentPlayerAvatarImageDownloader.DownloadImage(rootNode["currentPlayer"]["image_large"]);
 			}
-			Singleton<ApplicationManager>.Instance.CurrentPlayer.avatarURL = (string)rootNode["currentPlayer"]["image_large"];
+			Singleton<ApplicationManager>.Instance.CurrentPlayer.avatarURL = rootNode["currentPlayer"]["image_large"];
 			// Cells are appended in the server's order.
 			foreach(JSONClass challenge in rootNode["challenges"].AsArray) {
 				GameObject cellObject = Instantiate(prefab) as GameObject;

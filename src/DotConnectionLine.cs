@@ -88,7 +88,7 @@ public class DotConnectionLine : MonoBehaviour {
     /// Forces a connection to be made with the dots that are currently in the list.
     /// </summary>
     public void ForceConnection() {
-        if(connectedDots.ToArray().Length > 1) {
+        if(connectedDots.Count > 1) {
             ClearDots(true);
         }
         BackgroundColorManager.Instance.UpdateBackgroundToCurrentTheme();

@@ -212,8 +212,8 @@ public class GameUIPanel : TransitionPanel
 			themedImageOnBoard.image.sprite = imageOnBoard.sprite;
 			themedImageOnBoard.rect.sizeDelta = imageOnBoard.size;
 			themedImageOnBoard.rect.localScale = new Vector3(1f, 1f, 1f);
-			themedImageOnBoard.rect.anchorMin = new Vector2(imageOnBoard.anchorMin.x, imageOnBoard.anchorMin.y);
-			themedImageOnBoard.rect.anchorMax = new Vector2(imageOnBoard.anchorMax.x, imageOnBoard.anchorMax.y);
+			themedImageOnBoard.rect.anchorMin = imageOnBoard.anchorMin;
+			themedImageOnBoard.rect.anchorMax = imageOnBoard.anchorMax;
 			themedImageOnBoard.rect.anchoredPosition = imageOnBoard.positionOffScreen;
 
 			// ShowThemedImages and HideThemedImages later animate between these two positions.

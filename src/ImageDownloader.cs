@@ -24,14 +24,13 @@ public class ImageDownloader : MonoBehaviour
         // A cached copy is loaded from disk instead of being downloaded again.
         if (File.Exists(GetPath() + filename))
         {
-            WWW www2 = new WWW("file://" + GetPath() + filename);
-            yield return www2;
+            WWW cached = new WWW("file://" + GetPath() + filename);
+            yield return cached;
             // A newer request on this image wins over a slower, older one.
             if (url != currentURL)
                 yield break;
             // The sprite covers the whole texture, with its pivot at the centre.
-            Sprite sprite2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0.5f, 0.5f));
-            img.sprite = sprite2;
+            img.sprite = Sprite.Create(cached.texture, new Rect(0, 0, cached.texture.width, cached.texture.height), new Vector2(0.5f, 0.5f));
         }
         else
         {
@@ -40,8 +39,7 @@ public class ImageDownloader : MonoBehaviour
             // A failed download shows and caches nothing, so a later request tries again.
             if (www.error != null || url != currentURL)
                 yield break;
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
-            img.sprite = sprite;
+            img.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
             // Only freshly downloaded textures are written back, re-encoded as PNG.
             SaveTextureToFile(www.texture, filename);
         }

@@ -41,7 +41,7 @@ public class ThemePurchasePanel : OverlaidDialogPanel, ILockablePanel
         costInCoins = cost;
         themeType = theme;
         purchasePanelTitleText.localizedText = title;
-        purchasePanelBuyButtonText.text = cost.IntStringWithCommas().ToString() + " dots";
+        purchasePanelBuyButtonText.text = cost.IntStringWithCommas() + " dots";
         // Placeholder until product data arrives and UpdatePriceLabel runs.
         purchasePanelHardBuyButtonText.text = "...";
         purchaseThemeButtonHardCurrency.purchaseType = purchase;

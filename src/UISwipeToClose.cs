@@ -55,7 +55,7 @@ public class UISwipeToClose : MonoBehaviour {
 						Vector2 newPosition = animator.transform.position;
 						// Pixels become world x at 0.022 per pixel on a 320 px-wide screen. At 640
 						// px, a 100 px drag gives 100 * 0.022 * 0.5 = 1.1.
-						newPosition.x = 0 + (Input.mousePosition.x - startSwipeXPosition) * (0.022f * (320f / (float)Screen.width));
+						newPosition.x = 0 + (Input.mousePosition.x - startSwipeXPosition) * (0.022f * (320f / Screen.width));
 						animator.transform.position = newPosition;
 					}
 				}
